@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public class ComboLevels
+{
+    public int level;
+
+    public int requirement;
+
+    public int bonus;
+}

@@ -1,0 +1,66 @@
+using System;
+
+public class CurrencyItemModel
+{
+    public enum CurrencyCategory
+    {
+        Undefined,
+        Coins
+    }
+
+    CurrencyCategory _category;
+    string storeItemToken;
+    string localizedPrice;
+    int _tabIndex;
+
+    public CurrencyItemModel(string storeItemId, string storeItemToken, string itemId, string displayName,
+        string displayText, string icon, int payoutAmount, bool isConsumable)
+    {
+        this.DisplayName = displayName;
+        this.DisplayText = displayText;
+        this.ItemId = itemId;
+        this.PayoutAmount = payoutAmount;
+        this.IsConsumable = isConsumable;
+        this.StoreItemIdentifier = storeItemId;
+        this.StoreItemToken = storeItemToken;
+        this.Icon = icon;
+    }
+
+    public string DisplayName { get; private set; }
+
+    public string DisplayText { get; private set; }
+
+    public string ItemId { get; private set; }
+
+    public int PayoutAmount { get; private set; }
+
+    public bool IsConsumable { get; private set; }
+
+    public string StoreItemIdentifier { get; private set; }
+
+    public string Icon { get; private set; }
+
+    public void SetCategory(string category)
+    {
+        CurrencyCategory outCategory = CurrencyCategory.Undefined;
+        if (Enum.TryParse(category, true, out outCategory))
+        {
+            _category = outCategory;
+        }
+    }
+
+    public int CategoryOrderIndex
+    {
+        set { _tabIndex = value; }
+    }
+
+    public string StoreItemToken
+    {
+        set { this.storeItemToken = value; }
+    }
+
+    public string LocalizedPrice
+    {
+        set { localizedPrice = value; }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+
+using UnityEngine;
+
+using ValterenDigital.Magnitruit.API.Model.Post;
+using ValterenDigital.Magnitruit.Base;
+using ValterenDigital.Magnitruit.API.Request;
+using ValterenDigital.Mangitruit.API.Model.Post;
+using ValterenDigital.Magnitruit.API.Model;
+
+using DG.Tweening;
+
+using GameSelectionChallenges;
+
+public class GameSelectionChallengesList : UIModule
+{
+    [SerializeField]
+    public ScrollView scrollview;
+
+    [SerializeField]
+    public UIPanel scrollviewPanel;
+
+    [SerializeField]
+    private GameObject loginBtn;
+
+    [SerializeField]
+    private UILabel friendsFirstLinelabel;
+
+    [SerializeField]
+    private UILabel friendsSecondLinelabel;
+
+    [SerializeField]
+    private UILabel loginToFaceBooklabel;
+
+    [SerializeField]
+    private OpponentRoundItem OpponentRoundPrefab;
+
+    private ChallengeCategory _currentCategoryDisplayed;
+
+    public System.Action OnListRefresh;
+
+    public override void Init()
+    {
+    }
+
+    public void Respond(Challenge challenge, ClickState clickstate)
+    {
+    }
+
+    public void ChallengeClick(Challenge challenge, DownloadResult result, ClickState clickstate)
+    {
+    }
+
+    private void CheckIfEmpty()
+    {
+    }
+
+    public void RefreshList(bool clear = true)
+    {
+    }
+
+    public void Show(ChallengeCategory category)
+    {
+    }
+
+    public override void Hide()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace InAppPurchase
+{
+	public delegate void ItemRefundedDelegate(string productId, string transactionId, string cookie, ValidationResult validationResult);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace InAppPurchase
+{
+	public delegate void ItemRestoredDelegate(string productId, string transactionId, string cookie, string token, ValidationResult validationResult);
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+namespace InAppPurchase {
+	public delegate void ProductInfoRequestDelegate(bool success, ProductRequestResultInfo[] productInfo);
+}

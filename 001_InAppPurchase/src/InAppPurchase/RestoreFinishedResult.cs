@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace InAppPurchase
+{
+	public enum RestoreFinishedResult {
+		Failed,
+		NothingToRestore,
+		Completed,
+		Canceled
+	}
+}

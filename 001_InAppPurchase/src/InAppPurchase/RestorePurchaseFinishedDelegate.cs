@@ -1,0 +1,5 @@
+using UnityEngine;
+
+namespace InAppPurchase {
+	public delegate void RestorePurchaseFinishedDelegate(RestoreFinishedResult result);
+}

@@ -1,0 +1,6 @@
+namespace InAppPurchase {
+	public enum ValidationMode {
+		DontValidate,
+		Validate
+	}
+}

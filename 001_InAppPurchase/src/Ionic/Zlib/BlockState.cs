@@ -1,0 +1,10 @@
+namespace Ionic.Zlib
+{
+    internal enum BlockState
+    {
+        NeedMore,
+        BlockDone,
+        FinishStarted,
+        FinishDone
+    }
+}

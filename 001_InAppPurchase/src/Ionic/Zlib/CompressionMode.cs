@@ -1,0 +1,8 @@
+namespace Ionic.Zlib
+{
+    public enum CompressionMode
+    {
+        Compress,
+        Decompress
+    }
+}

@@ -1,0 +1,9 @@
+namespace Ionic.Zlib
+{
+    public enum CompressionStrategy
+    {
+        Default,
+        Filtered,
+        HuffmanOnly
+    }
+}

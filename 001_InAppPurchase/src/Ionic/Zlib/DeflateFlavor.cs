@@ -1,0 +1,9 @@
+namespace Ionic.Zlib
+{
+    internal enum DeflateFlavor
+    {
+        Store,
+        Fast,
+        Slow
+    }
+}

@@ -1,0 +1,11 @@
+namespace Ionic.Zlib
+{
+    public enum FlushType
+    {
+        None,
+        Partial,
+        Sync,
+        Full,
+        Finish
+    }
+}

@@ -1,0 +1,9 @@
+namespace Ionic.Zlib
+{
+    internal enum ZlibStreamFlavor
+    {
+        ZLIB = 1950,
+        DEFLATE = 1951,
+        GZIP = 1952
+    }
+}

@@ -1,0 +1,210 @@
+using System;
+using UnityEngine;
+
+public class JourneyItem : MonoBehaviour
+{
+	protected const float CROSS_FADEDURATION = 0.2f;
+
+	[NonSerialized]
+	public Transform mtrans;
+
+	[NonSerialized]
+	protected Animation mAnimation;
+
+	[SerializeField]
+	private AnimationClip[] idleAnimations;
+
+	[SerializeField]
+	private AnimationClip[] openAnimations;
+
+	[SerializeField]
+	private AnimationClip[] pressedAnimations;
+
+	[SerializeField]
+	private AudioClip[] idleSounds;
+
+	[SerializeField]
+	private AudioClip[] openSounds;
+
+	[SerializeField]
+	private AudioClip[] pressedSounds;
+
+	[SerializeField]
+	private AudioClip[] moveToSounds;
+
+	[NonSerialized]
+	public Camera cameraA;
+
+	[NonSerialized]
+	public Camera cameraB;
+
+	private TweenTransform moveTweener;
+
+	private Action updateAction;
+
+	public virtual void Awake()
+	{
+		mtrans = base.transform;
+		mAnimation = GetComponent<Animation>();
+		base.enabled = false;
+	}
+
+	public void MoveTo(Transform to, Action callback, float duration = 1f)
+	{
+		Transform transform = to.Find("Camera");
+		Camera camera = null;
+		if (transform)
+		{
+			camera = transform.GetComponent<Camera>();
+		}
+		Transform transform2 = to.Find(transform.name + "(Clone)");
+		if (transform2)
+		{
+			camera = transform2.GetComponent<Camera>();
+			MonoBehaviour.print("found camera: " + camera.name);
+		}
+		if (camera || cameraA)
+		{
+			if (camera)
+			{
+				cameraB = camera;
+			}
+			else
+			{
+				GameObject gameObject = UnityEngine.Object.Instantiate(transform.gameObject) as GameObject;
+				gameObject.name = transform.name;
+				cameraB = gameObject.GetComponent<Camera>();
+				cameraB.transform.parent = to;
+			}
+		}
+		UTools.DeactivateComponents<Camera>(mtrans);
+		updateAction = delegate
+		{
+			CenterBasedBsedOnCamera(to);
+		};
+		base.enabled = true;
+		if (moveTweener == null)
+		{
+			moveTweener = base.gameObject.AddComponent<TweenTransform>();
+		}
+		moveTweener.from = mtrans;
+		moveTweener.to = to;
+		moveTweener.duration = duration;
+		EventDelegate.Add(moveTweener.onFinished, delegate
+		{
+			Action action = delegate
+			{
+				transform.gameObject.SetActive(true);
+				CenterBasedBsedOnCamera(mtrans);
+				base.enabled = false;
+				PlayIdle(callback);
+			};
+			if (moveToSounds != null && UTools.IsAnyClipPlaying(moveToSounds))
+			{
+				EventDelegate.Add(F.OneOff(moveToSounds[0]), delegate
+				{
+					action();
+				});
+			}
+			else
+			{
+				action();
+			}
+		}, true);
+		moveTweener.Play(true);
+		if (moveToSounds != null)
+		{
+			UTools.PlaySound(moveToSounds);
+		}
+	}
+
+	public virtual void Show()
+	{
+	}
+
+	public virtual void PlayIdle(Action callback = null)
+	{
+		PlayAnimation(callback, idleSounds, idleAnimations);
+	}
+
+	public virtual void PlayOpen(Action callback)
+	{
+		PlayAnimation(callback, openSounds, openAnimations);
+	}
+
+	public void PlayPressed(Action callback = null)
+	{
+		PlayAnimation(callback, pressedSounds, pressedAnimations);
+	}
+
+	protected void PlayAnimation(Action callback, AudioClip[] soundClips, AnimationClip[] animationClips)
+	{
+		if (!UTools.ReferenceIsNull(animationClips) && !UTools.ReferenceIsNull(soundClips) && animationClips.Length != soundClips.Length)
+		{
+			D.Error("Animation clips and sound clips does not match index. I might be sloppy but I'm not so sure toights anymore...");
+		}
+		string clipName = null;
+		if (!UTools.ReferenceIsNull(animationClips))
+		{
+			clipName = mAnimation.PlayRandom(animationClips, 0.2f);
+		}
+		ActionLoop actionLoop = new ActionLoop(delegate
+		{
+			if (UTools.ReferenceIsNull(animationClips))
+			{
+				return false;
+			}
+			return mAnimation.IsPlaying(clipName);
+		}, delegate
+		{
+			if (UTools.ReferenceIsNull(animationClips))
+			{
+				if (callback != null)
+				{
+					callback();
+				}
+				UpdateHandler.instance.RemoveActionLooper(GetInstanceID());
+			}
+		});
+		actionLoop.loop = false;
+		UpdateHandler.instance.AddActionLooper(GetInstanceID(), actionLoop);
+		if (!UTools.ReferenceIsNull(soundClips))
+		{
+			soundClips.PlayRandomly();
+		}
+	}
+
+	private void LateUpdate()
+	{
+		if (updateAction != null)
+		{
+			updateAction();
+		}
+	}
+
+	public virtual void CenterBasedBsedOnCamera(Transform transformB)
+	{
+		if ((bool)cameraB)
+		{
+			base.transform.localRotation = Quaternion.identity;
+			Vector3 position = base.transform.position;
+			Vector3 position2 = cameraA.worldToCameraMatrix.MultiplyPoint(position);
+			Vector3 position3 = transformB.position;
+			Vector3 position4 = cameraB.worldToCameraMatrix.MultiplyPoint(position3);
+			Vector3 b = new Vector3(cameraA.aspect / cameraB.aspect, 1f, 1f);
+			Vector3 localScale = Vector3.Scale(Vector3.Scale(base.transform.localScale, transformB.localScale), b);
+			Vector3 point = base.transform.position - position2;
+			Vector3 point2 = cameraB.cameraToWorldMatrix.MultiplyPoint(position4 - point);
+			Rotation rotation = new Rotation(base.transform.rotation, Coord.WP8);
+			base.transform.localScale = localScale;
+			base.transform.position = point2;
+			Quaternion quaternion = cameraB.cameraToWorldMatrix.rotation * Coord.Point3(Coord.WP8, 0, 0.001f, -0.001f);
+			base.transform.localRotation = quaternion * (Quaternion)rotation;
+			return;
+		}
+		mtrans.localScale = Vector3.one;
+		mtrans.localRotation = Quaternion.Euler(0f, 180f, 0f);
+		mtrans.position = transformB.transform.position;
+		moveTweener.UpdateTargetVector();
+	}
+}

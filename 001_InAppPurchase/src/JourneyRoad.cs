@@ -1,0 +1,215 @@
+using System;
+using UniRx;
+using UnityEngine;
+
+public class JourneyRoad : MonoBehaviour
+{
+	[NonSerialized]
+	public GameObject cachedGameObject;
+
+	[NonSerialized]
+	public Transform cachedTransform;
+
+	[NonSerialized]
+	public UIWidget widget;
+
+	[NonSerialized]
+	public JourneyItem pivotItem;
+
+	[SerializeField]
+	public Transform pivotStart;
+
+	[SerializeField]
+	public Transform pivot;
+
+	[SerializeField]
+	private GameObject okButton;
+
+	[SerializeField]
+	private GameObject okButtonbg;
+
+	[SerializeField]
+	private GameObject titlesign;
+
+	[SerializeField]
+	private UILabel titleLabel;
+
+	[SerializeField]
+	private UILabel openBtnLabel;
+
+	[SerializeField]
+	private GameObject shadowSpot;
+
+	[SerializeField]
+	private GameObject fogObject;
+
+	private Action<JourneyRoad> onClick;
+
+	private ScrollView scrollview;
+
+	private AbstractPool<JourneyItem> itemPool;
+
+	public void Init(ScrollView scrollview, AbstractPool<JourneyItem> itemPool)
+	{
+		this.scrollview = scrollview;
+		this.itemPool = itemPool;
+	}
+
+	public void PositionItemOnCamera(UIPanel panel)
+	{
+		if (!(pivotStart == null) && !(pivot == null) && !(pivotItem == null))
+		{
+			Vector3 vector = new Vector3(-0.5f + pivotStart.localPosition.x / (widget.width / 2), -0.5f + pivotStart.localPosition.y / (widget.height / 2));
+			Vector3 position = Vector3.Scale(new Vector3(panel.width, panel.height, 0f), vector) + panel.cachedTransform.position;
+			position = new Vector3(position.x, position.y, panel.cachedTransform.parent.position.z - 100000f);
+			Camera camera = F.NGUICameraForPanel(panel);
+			position = camera.ScreenToWorldPoint(position);
+			position = new Vector3(position.x, position.y, pivotStart.position.z);
+			pivotItem.cameraA = camera;
+			pivotItem.transform.position = position;
+			pivotItem.transform.rotation = Quaternion.identity;
+			pivotItem.Show();
+			pivotItem.PlayIdle();
+			cachedTransform.localScale = Vector3.zero;
+		}
+	}
+
+	public void SetTitle(string title)
+	{
+		titleLabel.text = title;
+	}
+
+	public void SetItem(JourneyContent.JourneyRoadObject journeyRoadObject)
+	{
+		TangramTrophy itemType = journeyRoadObject.itemType;
+		if (pivotItem == null || pivotItem.name != itemType.ToString())
+		{
+			if (pivotItem != null)
+			{
+				itemPool.Recycle(pivotItem);
+			}
+			pivotItem = itemPool.Next(itemType.ToString());
+		}
+		Challenge challenge = journeyRoadObject.challenge;
+		if (itemType == TangramTrophy.Mystery || challenge != null)
+		{
+			fogObject.SetActive(false);
+		}
+		else
+		{
+			fogObject.SetActive(true);
+			SetFog();
+		}
+		if (itemType == TangramTrophy.User)
+		{
+			if ((bool)challenge.opponent.picture)
+			{
+				UserJourneyItem userJourneyItem = pivotItem as UserJourneyItem;
+				if ((bool)userJourneyItem)
+				{
+					UITexture uITexture = userJourneyItem.GetComponentsInChildren<UITexture>(true)[0];
+					uITexture.width = 128;
+					uITexture.height = 128;
+					uITexture.mainTexture = challenge.opponent.picture;
+					challenge.opponent.pictureDownloaded.Subscribe(delegate(Texture2D texture)
+					{
+						uITexture.mainTexture = texture;
+					});
+				}
+			}
+			else
+			{
+				D.Error("Throwing up...........");
+			}
+		}
+		if (itemType == TangramTrophy.Mystery)
+		{
+			shadowSpot.SetActive(false);
+		}
+		NGUITools.SetActiveRecursively(titlesign, true);
+		NGUITools.SetActiveRecursively(shadowSpot, true);
+		NGUITools.SetActiveRecursively(okButton, false);
+		NGUITools.SetActiveRecursively(okButtonbg, false);
+	}
+
+	public void SetFog()
+	{
+		ParticleRenderer component = fogObject.GetComponent<ParticleRenderer>();
+		if ((bool)component)
+		{
+			if ((bool)component.material)
+			{
+				Material material2 = fogObject.GetComponent<ParticleRenderer>().material = UnityEngine.Object.Instantiate(component.material) as Material;
+			}
+			else
+			{
+				D.Error("Objects missing material.");
+			}
+		}
+		else
+		{
+			D.Error("object missing fog a.");
+		}
+		ParticleRenderer component2 = fogObject.transform.Find("FogMaterialA/b").GetComponent<ParticleRenderer>();
+		if ((bool)component2)
+		{
+			if ((bool)component2.material)
+			{
+				Material material3 = fogObject.transform.Find("FogMaterialA/b").GetComponent<ParticleRenderer>().material = UnityEngine.Object.Instantiate(component2.material) as Material;
+			}
+			else
+			{
+				D.Error("Objects missing material.");
+			}
+		}
+		else
+		{
+			D.Error("object missing fog b.");
+		}
+	}
+
+	public void EnableThatOkBtn(bool enable, Action<JourneyRoad> onClick)
+	{
+		this.onClick = onClick;
+		NGUITools.SetActiveRecursively(titlesign, !enable);
+		NGUITools.SetActiveRecursively(shadowSpot, !enable);
+		NGUITools.SetActiveRecursively(okButton, enable);
+		NGUITools.SetActiveRecursively(okButtonbg, enable);
+	}
+
+	public void MoveItem(JourneyRoad toRoad, Action callback)
+	{
+		if (toRoad == null)
+		{
+			D.Error("You need at least 1 target!");
+			return;
+		}
+		Transform pivot = toRoad.pivot;
+		Action action = delegate
+		{
+			pivotItem.MoveTo(pivot, delegate
+			{
+				if (callback != null)
+				{
+					callback();
+				}
+			});
+		};
+		action();
+	}
+
+	private void OnDestroy()
+	{
+	}
+
+	public void Recycle()
+	{
+		itemPool.Recycle(pivotItem);
+		pivotItem = null;
+		NGUITools.SetActiveRecursively(titlesign, true);
+		NGUITools.SetActiveRecursively(shadowSpot, true);
+		NGUITools.SetActiveRecursively(okButton, false);
+		NGUITools.SetActiveRecursively(okButtonbg, false);
+		UnityEngine.Object.Destroy(base.gameObject);
+	}
+}

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class MissionsProgress : UIModule
+{
+	public class MissionsDataForAnimation
+	{
+		public int medals;
+
+		public Transform transform;
+
+		public Action HideMedalAndFadeResult;
+
+		public MissionsDataForAnimation(int medals, Transform transform, Action HideMedalAndFadeResult)
+		{
+			this.medals = medals;
+			this.transform = transform;
+			this.HideMedalAndFadeResult = HideMedalAndFadeResult;
+		}
+	}
+
+	[Serializable]
+	private class AnimationData
+	{
+		[Range(0f, 4f)]
+		public float AnimationTime;
+
+		public Easing.Type EasingType;
+
+		public Easing.EaseMode EasingMode;
+	}
+
+	private const int NUMBER_OF_MISSIONS = 3;
+
+	private MissionsProgressItem[] missions;
+
+	private MissionsProgressItem missionsItemUsedForAnimation;
+
+	private Action<MissionsDataForAnimation, Action<Action>, Action> _setMedals;
+
+	[SerializeField]
+	private AnimationData missionAnimation;
+
+	[SerializeField]
+	private GameObject listContainer;
+
+	[SerializeField]
+	private ResizeToParrent resizeToParrent;
+
+	[SerializeField]
+	private ResizeToParrent listContainerResizeToPArent;
+
+	[SerializeField]
+	private AudioClip[] _slideInRowSounds;
+
+	private int _width;
+
+	private List<ActiveMission> _currentMissions;
+
+	private List<ActiveMission> _newMissions;
+
+	private int _currentMissionListPosition;
+
+	public MissionsProgress()
+	{
+		_currentMissionListPosition = 0;
+	}
+
+	public event Action<ActiveMission> onSkipButtonPressed;
+
+	public override void Init()
+	{
+		base.Init();
+		_currentMissionListPosition = 0;
+	}
+
+	private void OnSkipButtonPressed(ActiveMission mission)
+	{
+		if (onSkipButtonPressed != null)
+		{
+			onSkipButtonPressed(mission);
+		}
+		else
+		{
+			D.Error("You are adding the onSkipButtonPressed event anywhere.");
+		}
+	}
+
+	public void HideSkipButtons(bool hide)
+	{
+		if (missions != null)
+		{
+			for (int i = 0; i < missions.Length; i++)
+			{
+				bool flag = (bool)missions[i] && missions[i].mission != null && missions[i].mission.HasEnded();
+				missions[i].skipButton.SetActive(!flag && !hide);
+			}
+		}
+	}
+
+	public void SetSkipButtonsTextureActive(bool active)
+	{
+		missions[0].SetSkipButtonTextureActive(active);
+		missions[1].SetSkipButtonTextureActive(active);
+		missions[2].SetSkipButtonTextureActive(active);
+	}
+
+	public void Show(List<ActiveMission> missions, MissionsProgressItem.CompletedStyle completedStyle = MissionsProgressItem.CompletedStyle.CinematicStyle)
+	{
+		UpdateHandler.instance.OnUpdate += resizeToParrent.ResizeToPanel;
+		UpdateHandler.instance.OnUpdate += listContainerResizeToPArent.ResizeToPanel;
+		this.missions = new MissionsProgressItem[Mathf.Max(NUMBER_OF_MISSIONS, missions.Count)];
+		for (int j = 0; j < 3; j++)
+		{
+			GameObject gameObject = listContainer.transform.Find(MissionsProgressItem.prefabName + (j + 1)).gameObject;
+			this.missions[j] = gameObject.GetComponent<MissionsProgressItem>();
+		}
+		if (missions.Count > 3)
+		{
+			for (int k = 3; k < missions.Count; k++)
+			{
+				MissionsProgressItem component = UnityEngine.Object.Instantiate(this.missions[k - 3]).GetComponent<MissionsProgressItem>();
+				component.transform.parent = listContainer.transform;
+				component.transform.localScale = new Vector3(1f, 1f, 1f);
+				component.transform.localPosition = this.missions[k - 3].transform.localPosition;
+				this.missions[k] = component;
+				NGUITools.SetActiveRecursively(component.gameObject, true);
+			}
+		}
+		missionsItemUsedForAnimation = this.missions[0];
+		if (missions != null)
+		{
+			ResizeToParrent component2 = listContainer.GetComponent<ResizeToParrent>();
+			if (component2 != null)
+			{
+				component2.ResizeToPanel();
+			}
+		}
+		else
+		{
+			D.Error("Zimbi %%%");
+		}
+	}
+
+	public void StartGettingMedalResult(List<ActiveMission> newMissions, Action<MissionsDataForAnimation, Action<Action>, Action> setMedals)
+	{
+		Challenge currentChallenge = MonoBehaviourSingleton<ChallengeManager>.instance.currentChallenge;
+		if (currentChallenge != null)
+		{
+			_currentMissions = currentChallenge.activeMissions;
+			_newMissions = newMissions;
+			_setMedals = setMedals;
+			missionsItemUsedForAnimation = ((_currentMissionListPosition >= 5) ? missions[_currentMissionListPosition % 3] : missions[Mathf.Min(_currentMissionListPosition, 2)]);
+			int num = -1;
+			for (int i = 0; i < _currentMissions.Count; i++)
+			{
+				if (num != -1)
+				{
+					break;
+				}
+				for (int j = 0; j < _newMissions.Count; j++)
+				{
+					ActiveMission activeMission = _currentMissions[i];
+					ActiveMission activeMission2 = _newMissions[j];
+					if (activeMission.mission.id == activeMission2.mission.id)
+					{
+						_setMedals(new MissionsDataForAnimation((!activeMission2.playerWon) ? (activeMission.playerMeddals + activeMission2.playerMeddals) : (activeMission.playerMeddals - activeMission2.opponentMedals), activeMission.GameObject().transform.parent, null), delegate
+						{
+						}, delegate
+						{
+						});
+						if (activeMission.mission.GetType() != activeMission2.mission.GetType())
+						{
+							D.Error("WTF same id's need same type: " + activeMission.mission.GetType() + " != " + activeMission2.mission.GetType() + "  Send this to Alex.");
+						}
+						num = i;
+						break;
+					}
+				}
+			}
+			if (num == -1)
+			{
+				SlideOutMission();
+			}
+		}
+		else
+		{
+			D.Error("WHY IS THE FUCK (not looking) in the CurrentChallenge 'null'???");
+		}
+	}
+
+	private void SlideOutMission(Action done = null)
+	{
+		missions[0].SetSkipButtonTextureActive(false);
+		missions[1].SetSkipButtonTextureActive(false);
+		missions[2].SetSkipButtonTextureActive(false);
+		StartCoroutine(SlideOutMission(_currentMissions[_currentMissionListPosition % 3], _newMissions[0], done));
+		_currentMissionListPosition++;
+	}
+
+	private void CheckIfNewMissionsAndAnimate()
+	{
+		if (_newMissions != null && _newMissions.Count > 0)
+		{
+			SlideOutMission(delegate
+			{
+				CheckIfNewMissionsAndAnimate();
+			});
+		}
+		else
+		{
+			missions[0].SetSkipButtonTextureActive(true);
+			missions[1].SetSkipButtonTextureActive(true);
+			missions[2].SetSkipButtonTextureActive(true);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MysteryJourneyItem : JourneyItem
+{
+	public MysteryJourneyItem()
+	{
+	}
+}

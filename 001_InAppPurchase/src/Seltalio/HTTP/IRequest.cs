@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace Seltalio.HTTP
+{
+public interface IRequest
+{
+	string method { get; }
+	string protocol { get; }
+
+	byte[] bytes { get; set; }
+	System.Uri uri { get; set; }
+	IResponse response { get; set; }
+	uint maximumRetryCount { get; set; }
+	bool acceptGzip { get; set; }
+	System.Exception exception { get; set; }
+	RequestState state { get; set; }
+	bool ignoreContentMD5 { get; set; }
+	bool ignoreCertificateErrors { get; set; }
+	float timeout { get; set; }
+	float minBackOffTime { get; set; }
+	float maxBackOffTime { get; set; }
+
+	Headers headers { get; }
+
+	bool isFinished	{ get; }
+	bool isSuccessful { get; }
+	string statusMessage { get; }
+
+	void Send();
+	void SendAsync();
+
+	// Offline error simulations
+	float simulatedRequestLatency
+	{
+		get;
+		set;
+	}
+
+	IEnumerable<SimulatedRequestResult> simulatedRequestResults
+	{
+		get;
+		set;
+	}
+}
+}

@@ -1,0 +1,12 @@
+namespace Seltalio.HTTP
+{
+public enum RequestState
+{
+	Waiting,
+	Reading,
+	Done,
+	Canceled,
+	TimedOut,
+	Error
+}
+}

@@ -1,0 +1,26 @@
+public enum Style
+{
+    None,
+    Light,
+    Dark,
+    GradientNormal,
+    GradientOutline = 12,
+    Red = 4,
+    ResultWin = 5,
+    COMBO_LEVEL_1 = 6,
+    CLEAR_BONUS_1 = 8,
+    CLEAR_BONUS_2 = 9,
+    NormalStat = 10,
+    MetalGradient = 11,
+    MissionsProgress = 13,
+    STRONG = 14,
+    WEAK = 15,
+    SUPERMOVE_DAMAGE = 16,
+    SUPERMOVE_ROCK = 17,
+    SUPERMOVE_PAPER = 18,
+    SUPERMOVE_SCISSOR = 19,
+    JOURNEY_REWARD = 20,
+    GradientNormal_NOSHADOW = 21,
+    GradientNormalHighLight = 22,
+    GradientOutline_special = 23
+}
