@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class CurrencyIncomeItemList : MonoBehaviour
+public partial class CurrencyIncomeItemList : MonoBehaviour
 {
 
     private class CurrencyItemAdapter : ArrayAdapter<CurrencyItemModel>

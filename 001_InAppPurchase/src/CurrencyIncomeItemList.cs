@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using DG.Tweening;
 
-public class CurrencyIncomeItemList : MonoBehaviour
+public partial class CurrencyIncomeItemList : MonoBehaviour
 {
 
     [SerializeField]

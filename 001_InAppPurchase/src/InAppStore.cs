@@ -16,6 +16,8 @@ public class InAppStore : InAppPurchase.IInAppManager
     private long _lastProductsInfoRequestTimestamp;
     private InAppPurchase.ProductRequestResultInfo[] _lastSuccesfulProductInfoResult;
     private Dictionary<string, bool> productIdIsConsumableKeyValuePairs;
+    private InAppPurchase.Internal.IPurchaseProvider _purchaseProvider;
+    private List<Action> _destroyCallbacks = new List<Action>();
 
     /// <summary>
     /// Event fired when initialization has finished
@@ -55,6 +57,43 @@ public class InAppStore : InAppPurchase.IInAppManager
 
     public void Init()
     {
+        if (_instance != null)
+        {
+            _instance.Destroy();
+        }
+        _instance = this;
+        _productsInfoCacheTicks = TimeSpan.FromSeconds(PRODUCTS_INFO_CACHE_SECONDS).Ticks;
+        _purchaseProvider = new InAppPurchase.Internal.AndroidPurchaseProvider();
+        _purchaseProvider.Init(this, InAppPurchase.ValidationMode.DontValidate, null, null);
+    }
+
+    public string getInAppAPIKey()
+    {
+        return PRIVATE_KEY_ANDROID;
+    }
+
+    public InAppPurchase.IsIAPConsumableValue IsProductConsumable(string productID)
+    {
+        bool isConsumable;
+        if (productIdIsConsumableKeyValuePairs == null || !productIdIsConsumableKeyValuePairs.TryGetValue(productID, out isConsumable))
+        {
+            return InAppPurchase.IsIAPConsumableValue.IAPUnknown;
+        }
+        return isConsumable ? InAppPurchase.IsIAPConsumableValue.Consumable : InAppPurchase.IsIAPConsumableValue.NotConsumable;
+    }
+
+    public void AddDestroyCallback(Action callback)
+    {
+        _destroyCallbacks.Add(callback);
+    }
+
+    private void Destroy()
+    {
+        foreach (Action callback in _destroyCallbacks)
+        {
+            callback();
+        }
+        _destroyCallbacks.Clear();
     }
 
     /// <summary>
@@ -63,6 +102,14 @@ public class InAppStore : InAppPurchase.IInAppManager
     /// <param name="productIdIsConsumableKeyValuePairs"></param>
     public void RequestInappsInfo(Dictionary<string, bool> productIdIsConsumableKeyValuePairs)
     {
+        this.productIdIsConsumableKeyValuePairs = productIdIsConsumableKeyValuePairs;
+        if (_lastSuccesfulProductInfoResult != null && DateTime.UtcNow.Ticks - _lastProductsInfoRequestTimestamp < _productsInfoCacheTicks)
+        {
+            OnProductInfoRequestCallback(true, _lastSuccesfulProductInfoResult);
+            return;
+        }
+        _lastProductsInfoRequestTimestamp = DateTime.UtcNow.Ticks;
+        _purchaseProvider.RequestProductInfo(new List<string>(productIdIsConsumableKeyValuePairs.Keys).ToArray());
     }
 
     /// <summary>
@@ -71,6 +118,10 @@ public class InAppStore : InAppPurchase.IInAppManager
     /// <param name="productId"></param>
     public void PurchaseItem(string productId)
     {
+        if (!_purchaseProvider.StartPurchase(productId))
+        {
+            PurchaseRequestCallback(productId, null, null, null, null, InAppPurchase.PurchaseResult.Failed, InAppPurchase.ValidationResult.DidNotValidate);
+        }
     }
 
     /// <summary>
@@ -80,34 +131,52 @@ public class InAppStore : InAppPurchase.IInAppManager
     /// <param name="receipt"></param>
     public void FinishPurchase(string productId, string receipt)
     {
+        _purchaseProvider.FinishPurchase(productId, receipt);
     }
 
     public void InitFinishedCallback(bool success)
     {
+        if (InitializationFinished != null)
+            InitializationFinished(success);
     }
 
     public void ProductInfoRequestCallback(bool success, InAppPurchase.ProductRequestResultInfo[] productInfo)
     {
+        if (success)
+        {
+            _lastSuccesfulProductInfoResult = productInfo;
+        }
+        OnProductInfoRequestCallback(success, productInfo);
     }
 
     private void OnProductInfoRequestCallback(bool success, InAppPurchase.ProductRequestResultInfo[] productInfo)
     {
+        if (RequestInappsItemsInfoDone != null)
+            RequestInappsItemsInfoDone(success, productInfo);
     }
 
     public void PurchaseRequestCallback(string productId, string transactionId, string transactionIdBase64, string cookie, string token, InAppPurchase.PurchaseResult result, InAppPurchase.ValidationResult validationResult)
     {
+        if (OnItemPurchaseResponse != null)
+            OnItemPurchaseResponse(productId, transactionId, transactionIdBase64, token, result);
     }
 
     public void ItemRestoredCallback(string productId, string transactionId, string cookie, string token, InAppPurchase.ValidationResult validationResult)
     {
+        if (OnItemRestored != null)
+            OnItemRestored(productId, transactionId, cookie, token, validationResult);
     }
 
     public void RestoreRequestFinishedCallback(InAppPurchase.RestoreFinishedResult result)
     {
+        if (ItemRestored != null)
+            ItemRestored(result);
     }
 
     public void ItemRefundedCallback(string productid, string transactionid, string cookie, InAppPurchase.ValidationResult validationResult)
     {
+        if (ItemRefunded != null)
+            ItemRefunded(productid, transactionid, cookie, validationResult);
     }
 
     [System.Diagnostics.Conditional("ENABLE_ERROR_LOGS")]

@@ -8,5 +8,6 @@ namespace InAppPurchase {
 		void ItemRestoredCallback(string productId, string transactionId, string cookie, string token, ValidationResult validationResult);
 		void RestoreRequestFinishedCallback(RestoreFinishedResult result);
 		void ItemRefundedCallback(string productid, string transactionid, string cookie, ValidationResult validationResult);
+		void AddDestroyCallback(System.Action callback);
 	}
 }
