@@ -1,6 +1,7 @@
 // The start: does the host's (Unity's) part for one screen or service at a time and prints what it shows.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 
 static partial class Program
@@ -10,6 +11,7 @@ static partial class Program
 	static int Main(string[] args)
 	{
 		Iap.Register(screens);
+		Server.Register(screens);
 		if (args.Length == 0 || !screens.ContainsKey(args[0])) {
 			Console.WriteLine("usage: dotnet run --project example -- NAME");
 			Console.WriteLine("names: " + string.Join(", ", screens.Keys));
@@ -24,5 +26,15 @@ static partial class Program
 	{
 		for (int i = 0; i < count; i++)
 			PlayerLoop.RunFrame(1f / 30f);
+	}
+
+	/// <summary>Runs frames until the condition holds, giving the network time between them; false if it never did.</summary>
+	public static bool FramesUntil(Func<bool> condition)
+	{
+		for (int i = 0; i < 1500 && !condition(); i++) {
+			Thread.Sleep(2);
+			Frames(1);
+		}
+		return condition();
 	}
 }

@@ -7,6 +7,11 @@ public abstract class AbstractCommandCenterStoreItems
 
     public abstract List<CurrencyItemModel> LastDownloadedItems { get; }
 
+    public List<CurrencyItemModel> StoreItems
+    {
+        get { return LastDownloadedItems; }
+    }
+
     public abstract void DownloadInAppItems();
 
     public abstract CurrencyItemModel ItemWithProductId(string productId);

@@ -41,7 +41,7 @@ public partial class CommandCenterStoreItems : AbstractCommandCenterStoreItems
 		if(request == null)
 		{
 			if(DownloadInAppProductsComplete!=null) 
-				DownloadInAppProductsComplete(null);
+				DownloadInAppProductsComplete(false, null);
 
 			return;
 		}
@@ -49,7 +49,7 @@ public partial class CommandCenterStoreItems : AbstractCommandCenterStoreItems
 		if (request.Response == null)
 		{
 			if(DownloadInAppProductsComplete!=null) 
-				DownloadInAppProductsComplete(null);
+				DownloadInAppProductsComplete(false, null);
 
 			return;
 		}
@@ -66,13 +66,13 @@ public partial class CommandCenterStoreItems : AbstractCommandCenterStoreItems
 			
 
 				if(DownloadInAppProductsComplete!=null) 
-					DownloadInAppProductsComplete(_lastCurrencyItemDownloaded);
+					DownloadInAppProductsComplete(true, _lastCurrencyItemDownloaded);
 			}
 			else
 			{
 				BCLog.Error("Error CommandCenterStoreItems.OnDownloadInAppItemsComplete() storesList == null");
 				if (DownloadInAppProductsComplete != null)
-					DownloadInAppProductsComplete(null);
+					DownloadInAppProductsComplete(false, null);
 			}
 		}  
 		else
@@ -80,11 +80,35 @@ public partial class CommandCenterStoreItems : AbstractCommandCenterStoreItems
 			BCLog.Error("Error CommandCenterStoreItems.OnDownloadInAppItemsComplete() cmd.CheckDownloadError(o)");
 
 			if(DownloadInAppProductsComplete!=null) 
-				DownloadInAppProductsComplete(null);
+				DownloadInAppProductsComplete(false, null);
 		}
 	}
 
 #endregion
+
+	public override List<CurrencyItemModel> LastDownloadedItems
+	{
+		get { return _lastCurrencyItemDownloaded; }
+	}
+
+	public override CurrencyItemModel ItemWithProductId(string productId)
+	{
+		return _lastCurrencyItemDownloaded == null ? null : _lastCurrencyItemDownloaded.Find(item => item.StoreItemIdentifier == productId);
+	}
+
+	private List<CurrencyItemModel> parseArrayOfInteractiveStoreItemsDynamic(JSONObject objects)
+	{
+		List<CurrencyItemModel> items = new List<CurrencyItemModel>();
+		foreach (JSONObject o in objects.list)
+		{
+			CurrencyItemModel item = new CurrencyItemModel(o.GetField(CCStoreItemIdentifier).str, o.GetField(CCToken).str, o.GetField(CCInAppPurchaseId).str,
+				o.GetField(CCDisplayName).str, o.GetField(CCDisplayText).str, o.GetField(CCIconName).str, (int)o.GetField(CCPayoutAmount).i, o.GetField(CCIsConsumable).b);
+			item.SetCategory(o.GetField(CCCategory).str);
+			item.CategoryOrderIndex = (int)o.GetField(CCCategoryOrderIndex).i;
+			items.Add(item);
+		}
+		return items;
+	}
 		
 
 }

@@ -59,6 +59,17 @@ public class CurrencyItemModel
         set { this.storeItemToken = value; }
     }
 
+    public string StoreItemId
+    {
+        get { return storeItemToken; }
+    }
+
+    /// <summary>What the server is asked to verify for a purchase of this item.</summary>
+    public string GetPurchaseVerificationBody()
+    {
+        return "{\"store_item_token\":\"" + storeItemToken + "\",\"in_app_purchase_id\":\"" + ItemId + "\"}";
+    }
+
     public string LocalizedPrice
     {
         set { localizedPrice = value; }

@@ -3,13 +3,13 @@ using UnityEngine;
 
 public class ErrorCode
 {
-    public static ErrorCode ChallengeLimitReached;
-    public static ErrorCode UserIsAlreadyConnectedToFacebook;
-    public static ErrorCode FacebookIdAlreadyUsed;
-    public static ErrorCode UserNotFound;
-    public static ErrorCode PurchaseTokenInvalid;
-    public static ErrorCode PurchaseTokenAlreadyUsed;
-    public static ErrorCode ScheduledServerDowntime;
+    public static ErrorCode ChallengeLimitReached = new ErrorCode(1);
+    public static ErrorCode UserIsAlreadyConnectedToFacebook = new ErrorCode(2);
+    public static ErrorCode FacebookIdAlreadyUsed = new ErrorCode(3);
+    public static ErrorCode UserNotFound = new ErrorCode(4);
+    public static ErrorCode PurchaseTokenInvalid = new ErrorCode(5);
+    public static ErrorCode PurchaseTokenAlreadyUsed = new ErrorCode(6);
+    public static ErrorCode ScheduledServerDowntime = new ErrorCode(7);
 
     public static ErrorCode RegularFailure = null;
     public static List<ErrorCode> errorCodes;

@@ -20,8 +20,8 @@ namespace com.seltalio.inapppurchase
 
 		class Purchase
 		{
-			public string productId, orderId, json;
-			public bool consumed;
+			public string productId, orderId, token, json;
+			public bool consumed, refunded;
 		}
 
 		static readonly Dictionary<string, JsonElement> _products = JsonSerializer
@@ -41,8 +41,14 @@ namespace com.seltalio.inapppurchase
 		public static void Refund(string orderId)
 		{
 			var purchase = _purchases.First(p => p.orderId == orderId);
-			purchase.consumed = true;
+			purchase.consumed = purchase.refunded = true;
 			Send("PurchaseRefunded", purchase.json);
+		}
+
+		/// <summary>What the game's server asks Google: was the purchase with this token paid, and not refunded?</summary>
+		public static bool IsPaid(string purchaseToken)
+		{
+			return _purchases.Any(p => p.token == purchaseToken && !p.refunded);
 		}
 
 		public static void init(string apiKey, string callbackObject)
@@ -78,10 +84,11 @@ namespace com.seltalio.inapppurchase
 				responseCode = ITEM_ALREADY_OWNED;
 			else if (_answer == Answer.Paid) {
 				var orderId = "GPA." + (_purchases.Count + 1).ToString("0000");
-				var purchase = new Purchase { productId = productId, orderId = orderId };
+				var purchaseToken = Guid.NewGuid().ToString("N");
+				var purchase = new Purchase { productId = productId, orderId = orderId, token = purchaseToken };
 				purchase.json = JsonSerializer.Serialize(new {
 					orderId, packageName = "com.seltalio.champs", productId, purchaseTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
-					purchaseState = 0, developerPayload, purchaseToken = Guid.NewGuid().ToString("N") });
+					purchaseState = 0, developerPayload, purchaseToken });
 				_purchases.Add(purchase);
 				Send("PurchasePurchased", purchase.json);
 				return true;

@@ -6,10 +6,15 @@ namespace Seltalio.HTTP.SimpleJSON
 {
 	public static class JSON
 	{
+		/// <summary>The text's root node, or null when the text is not JSON.</summary>
 		public static JSONNode Parse(string text)
 		{
-			using (var document = JsonDocument.Parse(text))
-				return new JSONNode(document.RootElement.Clone());
+			try {
+				using (var document = JsonDocument.Parse(text))
+					return new JSONNode(document.RootElement.Clone());
+			} catch (JsonException) {
+				return null;
+			}
 		}
 	}
 
@@ -38,6 +43,12 @@ namespace Seltalio.HTTP.SimpleJSON
 				JsonElement value;
 				return _element.ValueKind == JsonValueKind.Object && _element.TryGetProperty(key, out value) ? new JSONNode(value) : new JSONNode(default(JsonElement));
 			}
+		}
+
+		public bool ContainsKey(string key)
+		{
+			JsonElement value;
+			return _element.ValueKind == JsonValueKind.Object && _element.TryGetProperty(key, out value);
 		}
 
 		public JSONNode this[int index]

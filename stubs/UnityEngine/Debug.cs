@@ -7,7 +7,7 @@ namespace UnityEngine
 	{
 		public static void Log(object message, Object context = null)
 		{
-			Console.WriteLine(message);
+			Console.WriteLine(message ?? "Null");
 		}
 
 		public static void LogWarning(object message, Object context = null)

@@ -38,6 +38,23 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>Calls OnEnable or OnDisable on the enabled behaviours; an object made inactive stops its coroutines.</summary>
+		public void SetActive(bool value)
+		{
+			if (value == activeSelf)
+				return;
+			activeSelf = value;
+			foreach (var component in components.ToArray())
+			{
+				var behaviour = component as Behaviour;
+				if (behaviour == null || !behaviour.enabled)
+					continue;
+				if (!value && behaviour is MonoBehaviour)
+					((MonoBehaviour)behaviour).StopAllCoroutines();
+				PlayerLoop.Call(behaviour, value ? "OnEnable" : "OnDisable");
+			}
+		}
+
 		public static GameObject Find(string name)
 		{
 			return scene.Find(go => go.name == name && go.activeSelf);

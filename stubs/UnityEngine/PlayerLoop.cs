@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop. RunFrame is the one entry added for the host's part (the example and the
 // tests): it runs one frame of the given length, delivering the messages that native plug-ins sent
-// (UnitySendMessage) and calling Start, Update and LateUpdate on the active scene.
+// (UnitySendMessage), calling Start, Update and LateUpdate on the active scene and resuming coroutines.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -15,6 +15,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
+			Time.frameCount++;
 			lock (_messages)
 				while (_messages.Count > 0)
 					_messages.Dequeue()();
@@ -27,6 +28,9 @@ namespace UnityEngine
 				}
 				Call(behaviour, "Update");
 			}
+			foreach (var behaviour in ActiveBehaviours())
+				foreach (var coroutine in behaviour.coroutines.ToArray())
+					coroutine.Resume();
 			foreach (var behaviour in ActiveBehaviours())
 				Call(behaviour, "LateUpdate");
 		}

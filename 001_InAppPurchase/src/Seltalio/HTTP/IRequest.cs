@@ -11,6 +11,7 @@ public interface IRequest
 	byte[] bytes { get; set; }
 	System.Uri uri { get; set; }
 	IResponse response { get; set; }
+	IResponse Response { get; }
 	uint maximumRetryCount { get; set; }
 	bool acceptGzip { get; set; }
 	System.Exception exception { get; set; }
@@ -26,9 +27,12 @@ public interface IRequest
 	bool isFinished	{ get; }
 	bool isSuccessful { get; }
 	string statusMessage { get; }
+	ConnectionState connectionState { get; }
+	string responseText { get; }
 
 	void Send();
 	void SendAsync();
+	void ThenInvoke(System.Action<IRequest, bool> callback);
 
 	// Offline error simulations
 	float simulatedRequestLatency

@@ -7,6 +7,7 @@ public interface IResponse
 	int status { get; }
 	string message { get; }
 	byte[] bytes { get; }
+	string Text { get; }
 	Headers headers { get; }
 	ResponseCategory category { get; }
 

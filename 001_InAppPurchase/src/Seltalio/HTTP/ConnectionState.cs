@@ -1,0 +1,12 @@
+namespace Seltalio.HTTP
+{
+public enum ConnectionState
+{
+	Unknown,
+	Connecting,
+	Completed,
+	Cached,
+	Error,
+	Disposed
+}
+}

@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.Random, over System.Random; InitState seeds it so that runs can repeat.
+namespace UnityEngine
+{
+	public static class Random
+	{
+		static System.Random _random = new System.Random();
+
+		public static void InitState(int seed)
+		{
+			_random = new System.Random(seed);
+		}
+
+		public static float Range(float min, float max)
+		{
+			return min + (float)_random.NextDouble() * (max - min);
+		}
+	}
+}
