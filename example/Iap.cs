@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using InAppPurchase;
 
-static class Iap
+public static class Iap
 {
 	public static void Register(Dictionary<string, Action> screens)
 	{

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
 
-static partial class Program
+public static partial class Program
 {
 	static readonly Dictionary<string, Action> screens = new Dictionary<string, Action>();
 
@@ -12,6 +12,7 @@ static partial class Program
 	{
 		Iap.Register(screens);
 		Server.Register(screens);
+		Store.Register(screens);
 		if (args.Length == 0 || !screens.ContainsKey(args[0])) {
 			Console.WriteLine("usage: dotnet run --project example -- NAME");
 			Console.WriteLine("names: " + string.Join(", ", screens.Keys));

@@ -6,7 +6,7 @@ using System.Text;
 using Seltalio.HTTP;
 using UnityEngine;
 
-static class Server
+public static class Server
 {
 	public static void Register(Dictionary<string, Action> screens)
 	{
@@ -17,7 +17,7 @@ static class Server
 	}
 
 	/// <summary>The scene's UI root with its three dialogs, hidden, as the scene would hold them.</summary>
-	static DialogManager BuildDialogs()
+	public static DialogManager BuildDialogs()
 	{
 		var ui = new GameObject("UI").AddComponent<UIController>();
 		var dialogs = ui.dialogManager = ui.gameObject.AddComponent<DialogManager>();
@@ -125,7 +125,7 @@ static class Server
 			Console.WriteLine(string.Format("  after {0:0.0} s: ReceiptValidationComplete({1}, {2}, result {3})", Time.time - start, r.productId, text ?? "null", result.result));
 			pending--;
 		};
-		foreach (var item in catalogue.StoreItems.GetRange(2, 2)) {
+		foreach (var item in catalogue.StoreItems.GetRange(0, 2)) {
 			Console.WriteLine("> ValidateReceiptAndPay(" + item.StoreItemIdentifier + ") offline");
 			backend.ValidateReceiptAndPay(new ReceiptData(item.StoreItemId, item.StoreItemIdentifier, "{}", "e30=", "offline-token", item.PayoutAmount));
 			pending++;

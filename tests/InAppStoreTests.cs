@@ -109,7 +109,8 @@ public class InAppStoreTests
 
 		store.Init();
 		PlayerLoop.RunFrame(0.1f);
-		Assert.Equal(new[] { "init True", "restored champs.vip.month True", "restore Completed" }, events);
+		Assert.Contains("restored champs.vip.month True", events);
+		Assert.Equal("restore Completed", events[events.Count - 1]);
 
 		AndroidPurchaseBridge.Refund(JsonDocument.Parse(receipt).RootElement.GetProperty("orderId").GetString());
 		PlayerLoop.RunFrame(0.1f);

@@ -7,7 +7,7 @@ using Xunit;
 
 public class HttpAdapterTests
 {
-	readonly DialogManager dialogs = TestScene.Dialogs();
+	readonly DialogManager dialogs = Server.BuildDialogs();
 
 	static DownloadResult Reply(string text, out string callbackText, float latency = 0f)
 	{
@@ -18,7 +18,7 @@ public class HttpAdapterTests
 		string replyText = null;
 		bool done = false;
 		request.ThenMakeTheHttpAdapterRequest((t, r) => { replyText = t; result = r; done = true; });
-		Assert.True(TestScene.FramesUntil(() => done));
+		Assert.True(Program.FramesUntil(() => done));
 		callbackText = replyText;
 		return result;
 	}
@@ -94,7 +94,7 @@ public class GameServerTests
 {
 	public GameServerTests()
 	{
-		TestScene.Dialogs();
+		Server.BuildDialogs();
 		GameServer.Start();
 	}
 
@@ -104,7 +104,7 @@ public class GameServerTests
 		bool? ok = null;
 		catalogue.DownloadInAppProductsComplete += (s, list) => { ok = s; items = list; };
 		catalogue.DownloadInAppItems();
-		Assert.True(TestScene.FramesUntil(() => ok != null));
+		Assert.True(Program.FramesUntil(() => ok != null));
 		success = ok.Value;
 		return items;
 	}
@@ -141,7 +141,7 @@ public class GameServerTests
 		backend.ReceiptValidationComplete += (r, text, result) => replies.Add(JSON.Parse(text)["result"] + " " + (result == DownloadResult.Success));
 		backend.ValidateReceiptAndPay(new ReceiptData("st-coins-500", "champs.coins.500", receipt, receiptBase64, "claimed-token", 500));
 		backend.ValidateReceiptAndPay(new ReceiptData("st-coins-500", "champs.coins.500", receipt, receiptBase64, token, 500));
-		Assert.True(TestScene.FramesUntil(() => replies.Count == 2));
+		Assert.True(Program.FramesUntil(() => replies.Count == 2));
 		Assert.Equal(new[] { "1 True", "0 True" }, replies);
 		store.FinishPurchase("champs.coins.500", receipt);
 		PlayerLoop.RunFrame(0.1f);
@@ -157,8 +157,8 @@ public class GameServerTests
 		DownloadResult result = null;
 		backend.ReceiptValidationComplete += (r, text, res) => result = res;
 		float start = Time.time;
-		backend.ValidateReceiptAndPay(new ReceiptData("st-vip-month", "champs.vip.month", "{}", "e30=", "offline-token", 0));
-		Assert.True(TestScene.FramesUntil(() => result != null));
+		backend.ValidateReceiptAndPay(new ReceiptData("st-coins-1200", "champs.coins.1200", "{}", "e30=", "offline-token", 1200));
+		Assert.True(Program.FramesUntil(() => result != null));
 		Assert.Equal(1, result.result);
 		Assert.InRange(Time.time - start, 1f, 5.1f);
 	}

@@ -10,6 +10,7 @@ public class BCConfig
     public string serverUrl;
     public string storeInAppItemsPath;
     public string fetchGachaResultPath;
+    public bool offlineShopBackend;
 
     public static BCConfig Instance
     {

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using HighlightingSystem;
-
 public partial class CurrencyIncomeItem : MonoBehaviour
 {       
     [SerializeField]
@@ -54,6 +52,12 @@ public partial class CurrencyIncomeItem : MonoBehaviour
 
     }
 
+
+    /// <summary>The row leaves the list.</summary>
+    public void Disappear()
+    {
+        gameObject.SetActive(false);
+    }
 
     private void OnActionButtonPressed(GameObject go)
     {

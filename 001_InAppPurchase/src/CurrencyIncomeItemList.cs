@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using DG.Tweening;
-
 public partial class CurrencyIncomeItemList : MonoBehaviour
 {
 
@@ -18,6 +16,24 @@ public partial class CurrencyIncomeItemList : MonoBehaviour
     {
     }
 
+    private List<CurrencyIncomeItem> _items = new List<CurrencyIncomeItem>();
+
+    public CurrencyIncomeItem.OnPurchaseCurrencyButtonPressed onPurchaseCurrencyButtonPressed
+    {
+        set { PurchaseCurrencyButtonPressed = value; }
+    }
+
+    public void PreInit(ShopManager shopManager)
+    {
+        ClearItems();
+    }
+
+    public void ResetData(List<CurrencyItemModel> items)
+    {
+        ClearItems();
+        AddItems(items);
+    }
+
     void PurchaseCurrencyButton(CurrencyItemModel itemModel)
     {
         if (PurchaseCurrencyButtonPressed != null)
@@ -28,10 +44,23 @@ public partial class CurrencyIncomeItemList : MonoBehaviour
 
     public void AddItems(List<CurrencyItemModel> items)
     {
+        foreach (CurrencyItemModel model in items)
+        {
+            GameObject row = NGUITools.AddChild(_scrollView.gameObject, _currencyIncomeItemPrefab);
+            row.SetActive(true);
+            CurrencyIncomeItem item = row.GetComponent<CurrencyIncomeItem>();
+            item.ActionButtonPressed += PurchaseCurrencyButton;
+            item.currencyItem = model;
+            _items.Add(item);
+        }
     }
 
     public void ClearItems()
     {
-
+        foreach (CurrencyIncomeItem item in _items)
+        {
+            Destroy(item.gameObject);
+        }
+        _items.Clear();
     }
 }

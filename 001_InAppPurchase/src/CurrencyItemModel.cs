@@ -10,7 +10,7 @@ public class CurrencyItemModel
 
     CurrencyCategory _category;
     string storeItemToken;
-    string localizedPrice;
+    public string localizedPrice;
     int _tabIndex;
 
     public CurrencyItemModel(string storeItemId, string storeItemToken, string itemId, string displayName,
@@ -27,12 +27,15 @@ public class CurrencyItemModel
     }
 
     public string DisplayName { get; private set; }
+    public string currencyTitle { get { return DisplayName; } }
 
     public string DisplayText { get; private set; }
+    public string description { get { return DisplayText; } }
 
     public string ItemId { get; private set; }
 
     public int PayoutAmount { get; private set; }
+    public int numberOfCredits { get { return PayoutAmount; } }
 
     public bool IsConsumable { get; private set; }
 

@@ -16,8 +16,8 @@ public class DownloadResult
     public string message;
     public int httpStatus;
 
-    // A validation reply: its code (0 is success), the time it grants and what went wrong
-    public int result;
+    // A validation reply: its code (0 is success; -1 when there is no reply), the time it grants and what went wrong
+    public int result = -1;
     public ResultData data = new ResultData();
     public string classification;
     public string name;

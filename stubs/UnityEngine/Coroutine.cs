@@ -45,7 +45,14 @@ namespace UnityEngine
 		{
 			_steppedInFrame = Time.frameCount;
 			_waitFor = null;
-			if (!_routine.MoveNext()) {
+			bool more;
+			try {
+				more = _routine.MoveNext();
+			} catch (System.Exception e) {
+				PlayerLoop.LogException(e);
+				more = false;
+			}
+			if (!more) {
 				done = true;
 				_owner.coroutines.Remove(this);
 				return;

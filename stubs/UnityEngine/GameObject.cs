@@ -1,7 +1,9 @@
-// Stand-in for UnityEngine.GameObject: a named holder of components, kept in the scene list through which
-// Find, SendMessage and the frame loop (PlayerLoop) reach it.
+// Stand-in for UnityEngine.GameObject: a named holder of components with a Transform, kept in the scene list
+// through which Find, SendMessage and the frame loop (PlayerLoop) reach it. As in Unity, a behaviour gets Awake
+// when its object is first active in the hierarchy, and OnEnable/OnDisable as it comes and goes.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -14,50 +16,60 @@ namespace UnityEngine
 		{
 			this.name = name;
 			scene.Add(this);
+			transform = AddComponent<Transform>();
 		}
+
+		public Transform transform { get; private set; }
 
 		public bool activeSelf { get; private set; } = true;
 
+		public bool activeInHierarchy
+		{
+			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
+
+		public int layer { get; set; }
+
 		public T AddComponent<T>() where T : Component
 		{
-			var component = (T)Activator.CreateInstance(typeof(T), true);
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type componentType)
+		{
+			var component = (Component)Activator.CreateInstance(componentType, true);
 			component.gameObject = this;
 			components.Add(component);
-			PlayerLoop.Call(component, "Awake");
-			var behaviour = component as Behaviour;
-			if (activeSelf && behaviour != null && behaviour.enabled)
-				PlayerLoop.Call(component, "OnEnable");
+			ActiveInHierarchyChanged();
 			return component;
 		}
 
 		public T GetComponent<T>() where T : class
 		{
-			foreach (var component in components)
-				if (component is T)
-					return component as T;
-			return null;
+			return components.OfType<T>().FirstOrDefault();
 		}
 
-		/// <summary>Calls OnEnable or OnDisable on the enabled behaviours; an object made inactive stops its coroutines.</summary>
+		public T GetComponentInChildren<T>() where T : class
+		{
+			return GetComponentsInChildren<T>().FirstOrDefault();
+		}
+
+		/// <summary>This object's components of that type, then its children's, depth first.</summary>
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
+		{
+			return Hierarchy().Where(go => includeInactive || go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToArray();
+		}
+
+		/// <summary>Calls OnEnable or OnDisable on the behaviours below that come or go; those that go stop their coroutines.</summary>
 		public void SetActive(bool value)
 		{
-			if (value == activeSelf)
-				return;
 			activeSelf = value;
-			foreach (var component in components.ToArray())
-			{
-				var behaviour = component as Behaviour;
-				if (behaviour == null || !behaviour.enabled)
-					continue;
-				if (!value && behaviour is MonoBehaviour)
-					((MonoBehaviour)behaviour).StopAllCoroutines();
-				PlayerLoop.Call(behaviour, value ? "OnEnable" : "OnDisable");
-			}
+			ActiveInHierarchyChanged();
 		}
 
 		public static GameObject Find(string name)
 		{
-			return scene.Find(go => go.name == name && go.activeSelf);
+			return scene.Find(go => go.name == name && go.activeInHierarchy);
 		}
 
 		/// <summary>Calls the method of that name, private ones included, on every component of this object.</summary>
@@ -67,19 +79,44 @@ namespace UnityEngine
 				PlayerLoop.Call(component, methodName, value);
 		}
 
+		internal IEnumerable<GameObject> Hierarchy()
+		{
+			yield return this;
+			foreach (var child in transform.children.ToArray())
+				foreach (var go in child.gameObject.Hierarchy())
+					yield return go;
+		}
+
+		internal void ActiveInHierarchyChanged()
+		{
+			if (transform == null)
+				return;
+			foreach (var go in Hierarchy())
+				foreach (var behaviour in go.components.OfType<Behaviour>().ToArray())
+					behaviour.Refresh();
+		}
+
 		internal void RemoveComponent(Component component)
 		{
-			if (components.Remove(component))
+			var behaviour = component as Behaviour;
+			if (behaviour != null && behaviour.onEnabled)
+				PlayerLoop.Call(behaviour, "OnDisable");
+			if (components.Remove(component) && behaviour != null && behaviour.awoken)
 				PlayerLoop.Call(component, "OnDestroy");
 		}
 
 		internal void DestroyNow()
 		{
-			scene.Remove(this);
-			foreach (var component in components.ToArray())
+			transform.SetParent(null);
+			foreach (var go in Hierarchy().ToArray())
 			{
-				RemoveComponent(component);
-				component.destroyed = true;
+				scene.Remove(go);
+				foreach (var component in go.components.ToArray())
+				{
+					go.RemoveComponent(component);
+					component.destroyed = true;
+				}
+				go.destroyed = true;
 			}
 		}
 	}

@@ -1,5 +1,10 @@
-// Stand-in for UnityEngine.Object (the Unity engine is not available here): a named engine object
-// that is "false" once destroyed, as in Unity.
+// Stand-in for UnityEngine.Object (the Unity engine is not available here): a named engine object that is "false"
+// once destroyed, as in Unity; Instantiate clones a GameObject with its children and components, as prefabs do.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
 namespace UnityEngine
 {
 	public class Object
@@ -23,6 +28,71 @@ namespace UnityEngine
 			else if (obj is Component)
 				((Component)obj).gameObject.RemoveComponent((Component)obj);
 			obj.destroyed = true;
+		}
+
+		/// <summary>
+		/// Clones the object's GameObject with its children and components: fields are copied (delegates are not, as
+		/// Unity does not serialize them) and references into the original hierarchy point into the clone. The clones
+		/// get Awake once they are active, after their fields are set.
+		/// </summary>
+		public static T Instantiate<T>(T original) where T : Object
+		{
+			var source = original as GameObject ?? ((Component)(Object)original).gameObject;
+			var map = new Dictionary<Object, Object>();
+			var root = CloneHierarchy(source, null, map);
+			foreach (var component in map.Values.OfType<Component>().Where(c => !(c is Transform)))
+				for (var type = component.GetType(); type != typeof(Object); type = type.BaseType)
+					foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						field.SetValue(component, Remap(field.GetValue(component), map));
+			root.SetActive(source.activeSelf);
+			return (T)map[original];
+		}
+
+		static GameObject CloneHierarchy(GameObject source, Transform parent, Dictionary<Object, Object> map)
+		{
+			var clone = new GameObject(source.name) { layer = source.layer };
+			if (parent == null)
+				clone.SetActive(false);
+			else {
+				clone.SetActive(source.activeSelf);
+				clone.transform.SetParent(parent);
+			}
+			clone.transform.localPosition = source.transform.localPosition;
+			clone.transform.localScale = source.transform.localScale;
+			map[source] = clone;
+			map[source.transform] = clone.transform;
+			foreach (var component in source.components.Where(c => !(c is Transform)))
+			{
+				var copy = (Component)component.MemberwiseClone();
+				copy.gameObject = clone;
+				var behaviour = copy as Behaviour;
+				if (behaviour != null)
+					behaviour.awoken = behaviour.onEnabled = false;
+				if (copy is MonoBehaviour)
+					((MonoBehaviour)copy).coroutines = new List<Coroutine>();
+				clone.components.Add(copy);
+				map[component] = copy;
+			}
+			foreach (Transform child in source.transform)
+				CloneHierarchy(child.gameObject, clone.transform, map);
+			return clone;
+		}
+
+		static object Remap(object value, Dictionary<Object, Object> map)
+		{
+			Object mapped;
+			if (value is Delegate)
+				return null;
+			if (value is Object && map.TryGetValue((Object)value, out mapped))
+				return mapped;
+			var array = value as Object[];
+			if (array == null)
+				return value;
+			var copy = (Object[])array.Clone();
+			for (int i = 0; i < copy.Length; i++)
+				if (copy[i] != null && map.TryGetValue(copy[i], out mapped))
+					copy[i] = mapped;
+			return copy;
 		}
 	}
 }

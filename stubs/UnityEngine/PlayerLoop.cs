@@ -45,15 +45,32 @@ namespace UnityEngine
 		{
 			var list = new List<MonoBehaviour>();
 			foreach (var go in GameObject.scene.ToArray())
-				if (go.activeSelf)
+				if (go.activeInHierarchy)
 					foreach (var component in go.components)
 						if (component is MonoBehaviour && ((MonoBehaviour)component).enabled)
 							list.Add((MonoBehaviour)component);
 			return list;
 		}
 
-		/// <summary>Calls an instance method by name, private ones included, as Unity calls magic methods.</summary>
+		/// <summary>
+		/// Calls an instance method by name, private ones included, as Unity calls magic methods; as in Unity, an
+		/// exception thrown there is logged and the frame goes on.
+		/// </summary>
 		internal static void Call(object target, string methodName, params object[] args)
+		{
+			try {
+				Invoke(target, methodName, args);
+			} catch (TargetInvocationException e) {
+				LogException(e.InnerException);
+			}
+		}
+
+		internal static void LogException(Exception e)
+		{
+			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace.Split('\n')[0]);
+		}
+
+		static void Invoke(object target, string methodName, object[] args)
 		{
 			for (var type = target.GetType(); type != null; type = type.BaseType)
 			{

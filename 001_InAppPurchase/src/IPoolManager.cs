@@ -1,0 +1,5 @@
+public interface IPoolManager<T>
+{
+    /// <summary>Shows every item of the pool.</summary>
+    void ShowAll();
+}

@@ -1,0 +1,23 @@
+/// <summary>
+/// The player's social accounts; the account manager holds the player's coins.
+/// </summary>
+public class SmartSocialManager
+{
+    public class AccountManager
+    {
+        public int coins { get; set; }
+    }
+
+    static SmartSocialManager _instance;
+    readonly AccountManager _accountManager = new AccountManager();
+
+    public static SmartSocialManager Instance
+    {
+        get { return _instance ?? (_instance = new SmartSocialManager()); }
+    }
+
+    public AccountManager GetAccountManager()
+    {
+        return _accountManager;
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for NGUI's NGUITools: only the helpers the game calls.
+using UnityEngine;
+
+public static class NGUITools
+{
+	/// <summary>A clone of the prefab as the parent's child, on the parent's layer.</summary>
+	public static GameObject AddChild(GameObject parent, GameObject prefab)
+	{
+		var go = Object.Instantiate(prefab);
+		go.transform.SetParent(parent.transform);
+		go.layer = parent.layer;
+		return go;
+	}
+
+	/// <summary>A new widget child of the object, drawn above its other widgets.</summary>
+	public static UIWidget AddWidget(GameObject go)
+	{
+		int depth = 0;
+		foreach (var widget in go.GetComponentsInChildren<UIWidget>(true))
+			depth = Mathf.Max(depth, widget.depth + 1);
+		var child = new GameObject("Widget");
+		child.transform.SetParent(go.transform);
+		child.layer = go.layer;
+		var added = child.AddComponent<UIWidget>();
+		added.depth = depth;
+		return added;
+	}
+}
