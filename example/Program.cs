@@ -13,6 +13,7 @@ public static partial class Program
 		Iap.Register(screens);
 		Server.Register(screens);
 		Store.Register(screens);
+		Journey.Register(screens);
 		if (args.Length == 0 || !screens.ContainsKey(args[0])) {
 			Console.WriteLine("usage: dotnet run --project example -- NAME");
 			Console.WriteLine("names: " + string.Join(", ", screens.Keys));

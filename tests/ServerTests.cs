@@ -139,12 +139,16 @@ public class GameServerTests
 		var backend = new ChampsShopBackend();
 		var replies = new List<string>();
 		backend.ReceiptValidationComplete += (r, text, result) => replies.Add(JSON.Parse(text)["result"] + " " + (result == DownloadResult.Success));
-		backend.ValidateReceiptAndPay(new ReceiptData("st-coins-500", "champs.coins.500", receipt, receiptBase64, "claimed-token", 500));
-		backend.ValidateReceiptAndPay(new ReceiptData("st-coins-500", "champs.coins.500", receipt, receiptBase64, token, 500));
-		Assert.True(Program.FramesUntil(() => replies.Count == 2));
-		Assert.Equal(new[] { "1 True", "0 True" }, replies);
-		store.FinishPurchase("champs.coins.500", receipt);
-		PlayerLoop.RunFrame(0.1f);
+		try {
+			backend.ValidateReceiptAndPay(new ReceiptData("st-coins-500", "champs.coins.500", receipt, receiptBase64, "claimed-token", 500));
+			Assert.True(Program.FramesUntil(() => replies.Count == 1));
+			backend.ValidateReceiptAndPay(new ReceiptData("st-coins-500", "champs.coins.500", receipt, receiptBase64, token, 500));
+			Assert.True(Program.FramesUntil(() => replies.Count == 2));
+			Assert.Equal(new[] { "1 True", "0 True" }, replies);
+		} finally {
+			store.FinishPurchase("champs.coins.500", receipt);
+			PlayerLoop.RunFrame(0.1f);
+		}
 	}
 
 	[Fact]

@@ -46,7 +46,7 @@ public class StoreTests
 		var row = Row(store, "Sack of coins");
 		Assert.Equal(("1,200 coins for the shop", "1200", "$1.99"), (Store.Part<UILabel>(row, "_descriptionLabel").text,
 			Store.Part<UILabel>(row, "_coinLabel").text, Store.Part<UILabel>(row, "_priceLabel").text));
-		Assert.False(Row(store, "CurrencyIncomeItem").gameObject.activeSelf);
+		Assert.False(Row(store, "CurrencyIncomeItem(Clone)").gameObject.activeSelf);
 
 		GameServer.Stop();
 		try {

@@ -16,10 +16,21 @@ public partial class Challenge : System.IComparable<Challenge>
 
     public Challenge(string challangeId, ChallengeStatus status, OpponentInfo opponentInfo = null, List<Round> rounds = null, ChallengeCategory category = null)
     {
-        
+        this.challengeId = challangeId;
+        this.Status = status;
+        this.opponentInfo = opponentInfo;
+        this.rounds = rounds;
+        this.category = category;
     }
 
-    public OpponentInfo opponentInfo { private set { } }
+    public OpponentInfo opponentInfo { get { return _opponentInfo; } private set { _opponentInfo = value; } }
 
-    public List<Round> rounds { private set { } }
+    public List<Round> rounds { get { return _rounds; } private set { _rounds = value; } }
+
+    public OpponentInfo opponent { get { return _opponentInfo; } }
+
+    public int CompareTo(Challenge other)
+    {
+        return compareOrder.CompareTo(other.compareOrder);
+    }
 }

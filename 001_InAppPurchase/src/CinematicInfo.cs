@@ -129,3 +129,10 @@ public class Cinematic
 		Coin = 256,
 	};
 }
+
+/// <summary>
+/// The lightest information about a cinematic, for the cinematic move player.
+/// </summary>
+public class CinematicInfo
+{
+}

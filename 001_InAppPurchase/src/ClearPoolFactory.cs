@@ -1,29 +1,48 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Gives the one pool of each item type, kept on a scene object with a TPool component.
+/// Gives the one pool of each item type on each layer. Its templates are the children of the scene's TPool object
+/// on that layer (a holder is made when the scene has none).
 /// </summary>
 public static class ClearPoolFactory
 {
-    static readonly Dictionary<Type, object> _pools = new Dictionary<Type, object>();
+    static readonly Dictionary<string, object> _pools = new Dictionary<string, object>();
 
-    public static AbstractPool<T> GetPoolManagerInstance<T, TPool>() where T : Component where TPool : Component
+    public static AbstractPool<T> GetPoolManagerInstance<T, TPool>(int layer = 0) where T : Component where TPool : Component
     {
         object pool;
-        if (!_pools.TryGetValue(typeof(T), out pool))
-            _pools[typeof(T)] = pool = new Pool<T>(new GameObject(typeof(T).Name + " pool").AddComponent<TPool>().transform);
+        string key = typeof(T).Name + layer;
+        if (!_pools.TryGetValue(key, out pool) || !((Pool<T>)pool).Alive)
+        {
+            TPool holder = UnityEngine.Object.FindObjectsOfType<TPool>().FirstOrDefault(h => h.gameObject.layer == layer);
+            if (holder == null)
+            {
+                holder = new GameObject(typeof(T).Name + " pool") { layer = layer }.AddComponent<TPool>();
+            }
+            _pools[key] = pool = new Pool<T>(holder.transform);
+        }
         return (AbstractPool<T>)pool;
     }
 
     class Pool<T> : AbstractPool<T> where T : Component
     {
-        readonly Transform _holder;
-
         public Pool(Transform holder)
         {
-            _holder = holder;
+            this.holder = holder;
+            foreach (Transform child in holder)
+            {
+                T template = child.GetComponent<T>();
+                if (template != null)
+                    templates.Add(template);
+            }
+        }
+
+        public bool Alive
+        {
+            get { return holder; }
         }
     }
 }

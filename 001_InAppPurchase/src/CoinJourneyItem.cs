@@ -2,5 +2,9 @@ using UnityEngine;
 
 public class CoinJourneyItem : JourneyItem
 {
-
+    public enum CoinJourneyItemType
+    {
+        x1,
+        x300
+    }
 }

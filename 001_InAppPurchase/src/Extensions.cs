@@ -9,6 +9,32 @@ public static class Extensions
         UIEventListener.Get(go).onClick += (tapped) => action(tapped);
     }
 
+    public static void OnTap(this Component component, Action<GameObject> action)
+    {
+        component.gameObject.OnTap(action);
+    }
+
+    /// <summary>Plays one of the clips at random; gives its name.</summary>
+    public static string PlayRandom(this Animation animation, AnimationClip[] clips, float fadeLength)
+    {
+        animation.clip = clips[UnityEngine.Random.Range(0, clips.Length)];
+        animation.Play();
+        return animation.clip.name;
+    }
+
+    /// <summary>Plays one of the sounds at random.</summary>
+    public static void PlayRandomly(this AudioClip[] clips)
+    {
+        if (clips.Length > 0)
+            AudioSource.PlayClipAtPoint(clips[UnityEngine.Random.Range(0, clips.Length)], Vector3.zero);
+    }
+
+    /// <summary>The value rounded to a whole multiple of the step.</summary>
+    public static int RoundTo(this float value, int step)
+    {
+        return (int)Math.Round(value / step) * step;
+    }
+
     /// <summary>Lets the collider take taps, or not.</summary>
     public static void Show(this Collider collider, bool show)
     {

@@ -80,12 +80,25 @@ public partial class JourneyContent : UIModule
 		private Action<bool> onBlockerPress;
 		private ParticleSystem particles;
 
+		[SerializeField]
+		private Camera camera;
+
+		// The camera of the journey's UI: the item pool and the depth of the items follow its layer
+		private static Component calibrator;
+
+		void Awake()
+		{
+				calibrator = camera;
+		}
+
 		public class JourneyRoadObject
 		{
 				public Camera cameraA;
 				public Camera cameraB;
 				public int medalRequirement;
 				public JourneyItem itemToPop;
+				public TangramTrophy itemType;
+				public Challenge challenge;
 
 				public JourneyRoadObject(int index, Camera cameraA, Camera cameraB, params JourneyItem[][] itemList)
 				{
@@ -99,8 +112,8 @@ public partial class JourneyContent : UIModule
 				private const int Road_Start_Prefab = -1;
 				private const int MAX_OFSET_BONUS = 40;
 
-				private GameObject startRoadPrefab;
-				private List<GameObject> roadTilesPrefabs1;
+				private static GameObject startRoadPrefab;
+				private static List<GameObject> roadTilesPrefabs1;
 				private List<GameObject> roadTilesPrefabs2;
 				private int maxOffset;
 				private AbstractPool<JourneyItem> journeyContentPool;
@@ -117,6 +130,33 @@ public partial class JourneyContent : UIModule
 				private Action callback;
 				private Collider blocker;
 				private Action<JourneyRoad> celebrateAction;
+				private List<RankData.RewardType> objects;
+				private List<JourneyRoad> roadclass = new List<JourneyRoad>();
+				private int numberofNotTakenItems;
+
+				// A road with a fighter, an accessory or a belt to pop takes a tile of the second kind
+				private GameObject GetRoadPrefab(RankData.RewardType reward, int tileIndex)
+				{
+						if (tileIndex == Road_Start_Prefab) {
+								return startRoadPrefab;
+						}
+						List<GameObject> tiles = reward.charRewards.Count > 0 || reward.title != null ? roadTilesPrefabs2 : roadTilesPrefabs1;
+						return tiles[tileIndex % tiles.Count];
+				}
+
+				// The coin rewards flow out on a row that gives coins; -1 takes them away
+				private void ShowFlowObjects(int row)
+				{
+						bool coins = row >= 0 && row < objects.Count && objects[row].coins > 0;
+						foreach (var coinReward in coinRewards) {
+								coinReward.gameObject.SetActive(coins);
+						}
+				}
+
+				private void SelectRow(int row)
+				{
+						scrollview.selectedRow = row;
+				}
 
 				public enum CelebrationMode
 				{
@@ -128,10 +168,10 @@ public partial class JourneyContent : UIModule
 				public JourneyRoadAdapter(GameObject startRoadPrefab, Camera cameraA, Camera cameraB, Collider blocker, Action<JourneyRoad> celebrateAction, List<GameObject> roadTilesPrefabs1, List<GameObject> roadTilesPrefabs2, AbstractPool<JourneyItem> journeyContentPool, JourneyItem[] mysteryboxes, JourneyItem[] belts, JourneyItem[] user, ScrollView scrollview)
 				{
 						this.maxOffset = roadTilesPrefabs1[0].transform.localPosition.x.RoundTo(2);
-						this.startRoadPrefab = startRoadPrefab;
+						JourneyRoadAdapter.startRoadPrefab = startRoadPrefab;
 						this.cameraA = cameraA;
 						this.cameraB = cameraB;
-						this.roadTilesPrefabs1 = roadTilesPrefabs1;
+						JourneyRoadAdapter.roadTilesPrefabs1 = roadTilesPrefabs1;
 						this.roadTilesPrefabs2 = roadTilesPrefabs2;
 						this.blocker = blocker;
 						this.celebrateAction = celebrateAction;
@@ -221,7 +261,7 @@ public partial class JourneyContent : UIModule
 								road.valueIndicator = "MEDALS";
 								road.medalRequirement = RoadUtility.GetMedalsNeededForRank(roadReward.rankRequired);
 								if (roadReward.charRewards.Count > 0) { //auto get fighter/accessory at road index
-										road.itemToPop = InstantiateJourneyContent(roadReward.charRewards[0], rankReward.chest.characterIDs[0], mysteryboxes, randomizedMysteryboxIndex);
+										road.itemToPop = InstantiateJourneyContent(roadReward.charRewards[0], roadReward.chest.characterIDs[0], mysteryboxes, randomizedMysteryboxIndex);
 										backgroundIndex = tileIndex;
 								} else if (roadReward.title != null) {
 										UserManager.BeltJourneyReward reward = new UserManager.BeltJourneyReward(roadReward.title.titleID, roadReward.title.imageName, roadReward.title.name, roadReward.title.titleColor, UnityEngine.Random.Range(3, UnityEngine.Random.Range(8, 13)));
@@ -344,11 +384,21 @@ public partial class JourneyContent : UIModule
 
 		public partial class JourneyBackgroundAdapter : ListAdapter
 		{
-				private List<GameObject> backgroundTiles;
+				private static List<GameObject> backgroundTiles;
+
+				// The scroll views that show these rows show them anew
+				private void NotifyDataSetChangedForListAdapter()
+				{
+						foreach (var view in UnityEngine.Object.FindObjectsOfType<ScrollView>()) {
+								if (view.adapter == this) {
+										view.adapter = this;
+								}
+						}
+				}
 
 				public JourneyBackgroundAdapter(List<GameObject> backgroundTiles)
 				{
-						this.backgroundTiles = backgroundTiles;
+						JourneyBackgroundAdapter.backgroundTiles = backgroundTiles;
 				}
 
 				public void NotifyDataSetChanged()

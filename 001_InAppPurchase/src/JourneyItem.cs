@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class JourneyItem : MonoBehaviour
@@ -41,6 +42,43 @@ public class JourneyItem : MonoBehaviour
 	private TweenTransform moveTweener;
 
 	private Action updateAction;
+
+	[SerializeField]
+	private UISprite contentSprite;
+
+	[NonSerialized]
+	public CoinJourneyItem.CoinJourneyItemType type;
+
+	[NonSerialized]
+	public bool onLeft;
+
+	private readonly List<Component> contents = new List<Component>();
+
+	/// <summary>Shows the content for the type (the sprite of that pile of coins).</summary>
+	public void SetContent(CoinJourneyItem.CoinJourneyItemType type)
+	{
+		this.type = type;
+		if (contentSprite)
+		{
+			contentSprite.spriteName = "Coins " + type;
+		}
+	}
+
+	/// <summary>Holds the object (a loaded model) as the item's content.</summary>
+	public void AddContent(Component content)
+	{
+		content.transform.SetParent(mtrans);
+		contents.Add(content);
+	}
+
+	public void DestroyContents()
+	{
+		foreach (Component content in contents)
+		{
+			UnityEngine.Object.Destroy(content.gameObject);
+		}
+		contents.Clear();
+	}
 
 	public virtual void Awake()
 	{
@@ -157,7 +195,6 @@ public class JourneyItem : MonoBehaviour
 			return mAnimation.IsPlaying(clipName);
 		}, delegate
 		{
-			if (UTools.ReferenceIsNull(animationClips))
 			{
 				if (callback != null)
 				{

@@ -49,6 +49,41 @@ public class JourneyRoad : MonoBehaviour
 
 	private AbstractPool<JourneyItem> itemPool;
 
+	// A road of the journey as the road adapter describes it
+	[NonSerialized]
+	public int roadNumber;
+
+	[NonSerialized]
+	public string prize;
+
+	[NonSerialized]
+	public string imageName;
+
+	[NonSerialized]
+	public string value;
+
+	[NonSerialized]
+	public string valueIndicator;
+
+	[NonSerialized]
+	public int medalRequirement;
+
+	[NonSerialized]
+	public JourneyItem itemToPop;
+
+	[NonSerialized]
+	public bool canOtherTake;
+
+	private JourneyRoad()
+	{
+	}
+
+	public JourneyRoad(GameObject roadPrefab, int roadNumber)
+	{
+		cachedGameObject = roadPrefab;
+		this.roadNumber = roadNumber;
+	}
+
 	public void Init(ScrollView scrollview, AbstractPool<JourneyItem> itemPool)
 	{
 		this.scrollview = scrollview;

@@ -6,4 +6,14 @@ public static class Logg
     {
         Debug.Log(message);
     }
+
+    public static void LogWarning(string message)
+    {
+        Debug.LogWarning(message);
+    }
+
+    public static void LogError(string message)
+    {
+        Debug.LogError(message);
+    }
 }

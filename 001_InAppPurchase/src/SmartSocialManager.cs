@@ -1,11 +1,12 @@
 /// <summary>
-/// The player's social accounts; the account manager holds the player's coins.
+/// The player's social accounts; the account manager holds the player's coins and medals.
 /// </summary>
 public class SmartSocialManager
 {
     public class AccountManager
     {
         public int coins { get; set; }
+        public int medals { get; set; }
     }
 
     static SmartSocialManager _instance;

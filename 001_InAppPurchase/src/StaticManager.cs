@@ -15,4 +15,11 @@ public static class StaticManager
         string text = _strings[key];
         return text == null ? key : string.Format(text, args);
     }
+
+    /// <summary>A colour written as #RRGGBB or #RRGGBBAA.</summary>
+    public static Color GetColorFromString(string hex)
+    {
+        uint rgba = System.Convert.ToUInt32(hex.TrimStart('#').PadRight(8, 'F'), 16);
+        return new Color((rgba >> 24) / 255f, (rgba >> 16 & 255) / 255f, (rgba >> 8 & 255) / 255f, (rgba & 255) / 255f);
+    }
 }

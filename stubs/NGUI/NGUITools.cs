@@ -12,6 +12,19 @@ public static class NGUITools
 		return go;
 	}
 
+	public static void Destroy(Object obj)
+	{
+		Object.Destroy(obj);
+	}
+
+	/// <summary>Sets the object and all below it active or not.</summary>
+	public static void SetActiveRecursively(GameObject go, bool state)
+	{
+		foreach (Transform child in go.transform)
+			SetActiveRecursively(child.gameObject, state);
+		go.SetActive(state);
+	}
+
 	/// <summary>A new widget child of the object, drawn above its other widgets.</summary>
 	public static UIWidget AddWidget(GameObject go)
 	{

@@ -1,9 +1,26 @@
-// Stand-in for the NGUI toolkit's widgets (UIRect, UIWidget, UILabel, UISprite): they keep the state the game sets
-// and reads (size, colour and alpha, depth, text, sprite, fill); there is no renderer to draw them.
+// Stand-in for the NGUI toolkit's panels and widgets (UIRect, UIPanel, UIWidget, UILabel, UITexture, UISprite): they keep the state the game sets
+// and reads (size, colour and alpha, depth, text, texture, sprite, fill); there is no renderer to draw them.
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
 {
+	public Transform cachedTransform
+	{
+		get { return transform; }
+	}
+}
+
+/// <summary>A panel: the clipped view that its widgets are drawn in.</summary>
+public class UIPanel : UIRect
+{
+	public float width { get; set; } = 100f;
+
+	public float height { get; set; } = 100f;
+
+	public Vector2 GetViewSize()
+	{
+		return new Vector2(width, height);
+	}
 }
 
 public class UIWidget : UIRect
@@ -21,11 +38,21 @@ public class UIWidget : UIRect
 	}
 
 	public int depth { get; set; }
+
+	public Vector2 localSize
+	{
+		get { return new Vector2(width, height); }
+	}
 }
 
 public class UILabel : UIWidget
 {
 	public string text { get; set; } = "";
+}
+
+public class UITexture : UIWidget
+{
+	public Texture mainTexture { get; set; }
 }
 
 public class UISprite : UIWidget

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.JsonUtility, over System.Text.Json: reads public fields and [SerializeField] private ones.
+// Stand-in for UnityEngine.JsonUtility, over System.Text.Json: reads public fields and [SerializeField] private ones;
+// enums may be written by name as well as by number.
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization.Metadata;
@@ -14,6 +15,7 @@ namespace UnityEngine
 	{
 		static readonly JsonSerializerOptions options = new JsonSerializerOptions {
 			IncludeFields = true,
+			Converters = { new System.Text.Json.Serialization.JsonStringEnumConverter() },
 			TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { AddSerializedFields } }
 		};
 

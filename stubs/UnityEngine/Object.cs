@@ -35,8 +35,24 @@ namespace UnityEngine
 		/// Unity does not serialize them) and references into the original hierarchy point into the clone. The clones
 		/// get Awake once they are active, after their fields are set.
 		/// </summary>
+		public int GetInstanceID()
+		{
+			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+		}
+
+		/// <summary>The live components of that type in the scene.</summary>
+		public static T[] FindObjectsOfType<T>() where T : Component
+		{
+			return GameObject.scene.ToArray().SelectMany(go => go.components.OfType<T>()).ToArray();
+		}
+
 		public static T Instantiate<T>(T original) where T : Object
 		{
+			if (!(original is GameObject) && !(original is Component)) {
+				var copy = (T)original.MemberwiseClone();
+				copy.name = original.name + "(Clone)";
+				return copy;
+			}
 			var source = original as GameObject ?? ((Component)(Object)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			var root = CloneHierarchy(source, null, map);
@@ -44,6 +60,7 @@ namespace UnityEngine
 				for (var type = component.GetType(); type != typeof(Object); type = type.BaseType)
 					foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						field.SetValue(component, Remap(field.GetValue(component), map));
+			root.name = source.name + "(Clone)";
 			root.SetActive(source.activeSelf);
 			return (T)map[original];
 		}

@@ -11,8 +11,10 @@ namespace UnityEngine
 	{
 		static readonly Queue<Action> _messages = new Queue<Action>();
 
-		public static void RunFrame(float deltaTime)
+		/// <summary>Runs a frame of that length; the mouse buttons given are held down during it.</summary>
+		public static void RunFrame(float deltaTime, params int[] mouseButtonsHeld)
 		{
+			Input.mouseButtonsHeld = mouseButtonsHeld;
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			Time.frameCount++;

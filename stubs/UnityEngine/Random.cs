@@ -10,6 +10,12 @@ namespace UnityEngine
 			_random = new System.Random(seed);
 		}
 
+		/// <summary>From min up to but not including max.</summary>
+		public static int Range(int min, int max)
+		{
+			return max > min ? _random.Next(min, max) : min;
+		}
+
 		public static float Range(float min, float max)
 		{
 			return min + (float)_random.NextDouble() * (max - min);

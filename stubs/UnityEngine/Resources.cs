@@ -20,6 +20,11 @@ namespace UnityEngine
 				return null;
 			if (typeof(T) == typeof(TextAsset))
 				return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(files[0]) } as T;
+			if (typeof(T) == typeof(Texture2D)) {
+				var texture = new Texture2D(2, 2) { name = Path.GetFileName(path) };
+				texture.LoadImage(File.ReadAllBytes(files[0]));
+				return texture as T;
+			}
 			return null;
 		}
 	}

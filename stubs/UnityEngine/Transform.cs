@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Transform: a GameObject's place in the hierarchy, its local position and scale, and the
-// world position that follows from its parents.
+// Stand-in for UnityEngine.Transform: a GameObject's place in the hierarchy, its local position, rotation and scale,
+// and the world position and rotation that follow from its parents.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -14,6 +14,28 @@ namespace UnityEngine
 
 		public Vector3 localScale { get; set; } = Vector3.one;
 
+		public Quaternion localRotation { get; set; } = Quaternion.identity;
+
+		public Vector3 localEulerAngles
+		{
+			get { return localRotation.eulerAngles; }
+			set { localRotation = Quaternion.Euler(value); }
+		}
+
+		public Quaternion rotation
+		{
+			get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
+			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+		}
+
+		public void Rotate(Vector3 eulers, Space relativeTo)
+		{
+			if (relativeTo == Space.Self)
+				localRotation = localRotation * Quaternion.Euler(eulers);
+			else
+				rotation = Quaternion.Euler(eulers) * rotation;
+		}
+
 		public Transform parent
 		{
 			get { return _parent; }
@@ -27,14 +49,14 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return _parent == null ? localPosition : _parent.position + Vector3.Scale(_parent.lossyScale, localPosition); }
+			get { return _parent == null ? localPosition : _parent.position + _parent.rotation * Vector3.Scale(_parent.lossyScale, localPosition); }
 			set {
 				if (_parent == null) {
 					localPosition = value;
 					return;
 				}
 				var scale = _parent.lossyScale;
-				var offset = value - _parent.position;
+				var offset = Quaternion.Inverse(_parent.rotation) * (value - _parent.position);
 				localPosition = new Vector3(offset.x / scale.x, offset.y / scale.y, offset.z / scale.z);
 			}
 		}

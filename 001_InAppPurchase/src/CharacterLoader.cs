@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Loads a fighter's model. There is no art here: the model is a blank placeholder object named after the fighter.
+/// </summary>
+public class CharacterLoader
+{
+    public enum LoadMode
+    {
+        JOURNEY
+    }
+
+    public class BasicLoadOptions
+    {
+        public bool mirrored;
+        public Transform[] params_mask;
+        public RewardChestData.CharacterID fighterId;
+        public int rewardchestid;
+        public int outFitId;
+        public bool serverRank;
+        public bool shopCharacters;
+        public Action<AllFightersObject> callback;
+    }
+
+    /// <summary>A loaded fighter.</summary>
+    public class AllFightersObject : MonoBehaviour
+    {
+        public void Hide()
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    public void Load(LoadMode mode, BasicLoadOptions options)
+    {
+        AllFightersObject fighter = new GameObject(options.fighterId + " model").AddComponent<AllFightersObject>();
+        fighter.transform.localScale = new Vector3(options.mirrored ? -1f : 1f, 1f, 1f);
+        options.callback(fighter);
+    }
+}

@@ -1,0 +1,7 @@
+public static class D
+{
+    public static void Error(string message)
+    {
+        UnityEngine.Debug.LogError(message);
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class F
+{
+    /// <summary>The camera that draws the panel's layer.</summary>
+    public static Camera NGUICameraForPanel(UIPanel panel)
+    {
+        foreach (Camera camera in Object.FindObjectsOfType<Camera>())
+            if (camera.gameObject.layer == panel.gameObject.layer)
+                return camera;
+        return null;
+    }
+
+    /// <summary>Plays the clip once; the delegates added to the list run when it has played.</summary>
+    public static List<EventDelegate> OneOff(AudioClip clip)
+    {
+        List<EventDelegate> onPlayed = new List<EventDelegate>();
+        AudioSource.PlayClipAtPoint(clip, Vector3.zero);
+        CoroutineManager.Instance.StartCoroutine(RunAfterFrame(onPlayed));
+        return onPlayed;
+    }
+
+    static IEnumerator RunAfterFrame(List<EventDelegate> onPlayed)
+    {
+        yield return null;
+        EventDelegate.Execute(onPlayed);
+    }
+}

@@ -1,0 +1,10 @@
+public class RewardChestData
+{
+    public enum CharacterID
+    {
+        HYUN,
+        RIKA,
+        TORU,
+        JIN
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Steps the action loops of objects that are not updated themselves, each frame.
+/// </summary>
+public class UpdateHandler : MonoBehaviour
+{
+    static UpdateHandler _instance;
+    readonly Dictionary<int, ActionLoop> _loops = new Dictionary<int, ActionLoop>();
+
+    public static UpdateHandler instance
+    {
+        get
+        {
+            if (!_instance)
+                _instance = new GameObject("UpdateHandler").AddComponent<UpdateHandler>();
+            return _instance;
+        }
+    }
+
+    public void AddActionLooper(int id, ActionLoop loop)
+    {
+        _loops[id] = loop;
+    }
+
+    public void RemoveActionLooper(int id)
+    {
+        _loops.Remove(id);
+    }
+
+    void Update()
+    {
+        foreach (KeyValuePair<int, ActionLoop> loop in new List<KeyValuePair<int, ActionLoop>>(_loops))
+            if (loop.Value.Step() && _loops.ContainsKey(loop.Key) && _loops[loop.Key] == loop.Value)
+                _loops.Remove(loop.Key);
+    }
+}

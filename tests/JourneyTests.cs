@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class JourneyTests
+{
+	[Fact]
+	public void RoadsFollowTheRanksAndTheCurrentOneIsCelebrated()
+	{
+		var journey = Journey.BuildJourney();
+		journey.Init();
+		SmartSocialManager.Instance.GetAccountManager().medals = 420;
+		journey.Show(0, 0, null, JourneyContent.JourneyRoadAdapter.CelebrationMode.OFF_WITH_OK);
+		var material = Journey.Part<Renderer>(journey, "celebrationRenderer").material;
+		Assert.Equal(("Gold belt", "4MEDALS", "Belt Gold"), (Journey.Part<UILabel>(journey, "prizeLabel").text,
+			Journey.Part<UILabel>(journey, "valueLabel").text, material.GetTexture("_MainTex").name));
+		Assert.Equal(0f, material.GetColor("_TintColor").r);
+		Assert.False(Journey.Part<Collider>(journey, "blocker").gameObject.activeSelf);
+		var items = new List<string>();
+		foreach (var item in Object.FindObjectsOfType<BeltJourneyItem>())
+			if (item.transform.parent == null)
+				items.Add(item.name + (item.onLeft ? " left" : " right") + " " + item.GetComponent<BodyCharacterOverride>().bodyMesh);
+		Assert.Contains("HYUN right Hyun Chest 2", items);
+		Assert.Contains("Red gloves right ", items);
+
+		bool called = false;
+		SmartSocialManager.Instance.GetAccountManager().medals = 520;
+		journey.Show(0, 0, () => called = true, JourneyContent.JourneyRoadAdapter.CelebrationMode.ON);
+		var scroll = Journey.Part<ScrollView>(journey, "roadTileScrollview");
+		Assert.Equal((3, 1260f), (scroll.selectedRow, scroll.scrollPosition));
+		Assert.Null(Journey.Part<Renderer>(journey, "celebrationRenderer").material.GetTexture("_MainTex"));
+		Assert.True(Journey.Part<Collider>(journey, "blocker").gameObject.activeSelf);
+		Program.Frames(40);
+		Assert.True(Journey.Part<UILabel>(journey, "celebrationTapToContinueLabel").gameObject.activeSelf);
+		Assert.False(called);
+		PlayerLoop.RunFrame(0.03f, 0);
+		Assert.True(called);
+	}
+
+	[Fact]
+	public void FancyShowsTheGlowAndParticlesAndTakesThemAway()
+	{
+		var journey = Journey.BuildJourney();
+		journey.Init();
+		journey.Fancy(true);
+		Assert.True(journey.GetComponentInChildren<ParticleSystem>().isPlaying);
+		journey.Fancy(false);
+		Assert.Null(journey.GetComponentInChildren<ParticleSystem>());
+		Assert.False(journey.transform.Find("fancyGlowHolder").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void RoadItemShowsTheOpponentAndMovesToTheNextRoad()
+	{
+		var pool = ClearPoolFactory.GetPoolManagerInstance<JourneyItem, ClearPool>(Journey.BuildItemPool().gameObject.layer);
+		var from = Journey.BuildRoad("Road A", Vector3.zero);
+		var to = Journey.BuildRoad("Road B", new Vector3(0f, 3f, 0f));
+		from.Init(from.gameObject.AddComponent<ScrollView>(), pool);
+		var challenge = new Challenge("c", new ChallengeStatus(), new OpponentInfo("Rival", new Texture2D(64, 64)));
+		from.SetItem(new JourneyContent.JourneyRoadObject(0, null, null) { itemType = TangramTrophy.User, challenge = challenge });
+		Assert.IsType<UserJourneyItem>(from.pivotItem);
+		var picture = from.pivotItem.GetComponentsInChildren<UITexture>(true)[0];
+		Assert.Same(challenge.opponent.picture, picture.mainTexture);
+		var downloaded = new Texture2D(128, 128);
+		challenge.opponent.PictureDownloaded(downloaded);
+		Assert.Same(downloaded, picture.mainTexture);
+		from.EnableThatOkBtn(true, null);
+		Assert.False(from.transform.Find("titlesign").gameObject.activeSelf);
+
+		from.pivotItem.cameraA = to.pivot.GetComponentInChildren<Camera>();
+		float start = Time.time, arrived = -1f;
+		from.MoveItem(to, () => arrived = Time.time);
+		Program.FramesUntil(() => arrived >= 0f);
+		Assert.InRange(arrived - start, 2f, 2.2f);
+		bool pressed = false;
+		from.pivotItem.PlayPressed(() => pressed = true);
+		Program.Frames(10);
+		Assert.False(pressed);
+		Program.Frames(10);
+		Assert.True(pressed);
+
+		var item = from.pivotItem;
+		from.Recycle();
+		Assert.False(item.gameObject.activeSelf);
+		Assert.Same(item, pool.Next("User"));
+	}
+}
