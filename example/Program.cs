@@ -14,6 +14,7 @@ public static partial class Program
 		Server.Register(screens);
 		Store.Register(screens);
 		Journey.Register(screens);
+		Status.Register(screens);
 		if (args.Length == 0 || !screens.ContainsKey(args[0])) {
 			Console.WriteLine("usage: dotnet run --project example -- NAME");
 			Console.WriteLine("names: " + string.Join(", ", screens.Keys));
@@ -24,9 +25,11 @@ public static partial class Program
 	}
 
 	/// <summary>Runs frames of 1/30 s, as the engine would.</summary>
+	public static int framesRun;
+
 	public static void Frames(int count)
 	{
-		for (int i = 0; i < count; i++)
+		for (int i = 0; i < count; i++, framesRun++)
 			PlayerLoop.RunFrame(1f / 30f);
 	}
 

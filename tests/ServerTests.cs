@@ -138,13 +138,13 @@ public class GameServerTests
 		var store = TestScene.PaidPurchase("champs.coins.500", out receipt, out receiptBase64, out token);
 		var backend = new ChampsShopBackend();
 		var replies = new List<string>();
-		backend.ReceiptValidationComplete += (r, text, result) => replies.Add(JSON.Parse(text)["result"] + " " + (result == DownloadResult.Success));
+		backend.ReceiptValidationComplete += (r, text, result) => replies.Add(result == DownloadResult.Success ? "paid " + JSON.Parse(text)["paid"] : "error " + result.errorCode.errorIndex);
 		try {
 			backend.ValidateReceiptAndPay(new ReceiptData("st-coins-500", "champs.coins.500", receipt, receiptBase64, "claimed-token", 500));
 			Assert.True(Program.FramesUntil(() => replies.Count == 1));
 			backend.ValidateReceiptAndPay(new ReceiptData("st-coins-500", "champs.coins.500", receipt, receiptBase64, token, 500));
 			Assert.True(Program.FramesUntil(() => replies.Count == 2));
-			Assert.Equal(new[] { "1 True", "0 True" }, replies);
+			Assert.Equal(new[] { "error 5", "paid true" }, replies);
 		} finally {
 			store.FinishPurchase("champs.coins.500", receipt);
 			PlayerLoop.RunFrame(0.1f);

@@ -18,6 +18,12 @@ public abstract class AbstractPool<T> : IPoolManager<T> where T : Component
         return Take(templates.Find(template => template.name == name));
     }
 
+    /// <summary>A copy of the template that carries a component of that type.</summary>
+    public T Spawn(System.Type componentType)
+    {
+        return Next(templates.Find(template => template.GetComponent(componentType) != null).name);
+    }
+
     /// <summary>A copy of the template at that place among the pool's templates.</summary>
     public T GetPooledJourneyItem(int index)
     {

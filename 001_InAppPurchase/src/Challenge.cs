@@ -29,6 +29,13 @@ public partial class Challenge : System.IComparable<Challenge>
 
     public OpponentInfo opponent { get { return _opponentInfo; } }
 
+    public List<ActiveMission> activeMissions = new List<ActiveMission>();
+
+    /// <summary>The rounds won: the player's first, the opponent's second.</summary>
+    public int[] scores;
+
+    public bool surrendered;
+
     public int CompareTo(Challenge other)
     {
         return compareOrder.CompareTo(other.compareOrder);

@@ -33,6 +33,11 @@ public class Currency : UIModule
 
 		public Action<GameObject> onCurrencyButtonPress;
 
+		public int TotalMedals
+		{
+				get { return SmartSocialManager.Instance.GetAccountManager().medals; }
+		}
+
 		private int _currentCurrency = 0;
 		private int _currentlyDisplayedCurrency = 0;
 		private Transform _buttonTransform;

@@ -113,6 +113,14 @@ public class CurrencyStore : UIGlobalModule
 			}
 	}
 
+	/// <summary>A tab of the store, for a package of its items.</summary>
+	public void AddTab(string tabName, object tabData)
+	{
+			UILabel tab = new GameObject("Tab " + tabName).AddComponent<UILabel>();
+			tab.transform.SetParent(transform);
+			tab.text = tabName;
+	}
+
 	public override void Show()
 	{
 			gameObject.SetActive(true);

@@ -35,6 +35,27 @@ public static class Extensions
         return (int)Math.Round(value / step) * step;
     }
 
+    /// <summary>Starts the game's tween on the object (see Tweener).</summary>
+    public static Tweener Tween(this GameObject go, string name, float duration, Action<Tweener.InternalState, float> animate, Action<Tweener.InternalState> finished)
+    {
+        Tweener tweener = go.AddComponent<Tweener>();
+        tweener.Begin(duration, animate, finished);
+        return tweener;
+    }
+
+    /// <summary>Stops the collider taking taps while its object stays as it is.</summary>
+    public static void FakeDisableIfNotDeactivated(this Collider collider)
+    {
+        if (collider.gameObject.activeSelf)
+            collider.enabled = false;
+    }
+
+    public static void FakeEnableIfNotActivated(this Collider collider)
+    {
+        if (collider.gameObject.activeSelf)
+            collider.enabled = true;
+    }
+
     /// <summary>Lets the collider take taps, or not.</summary>
     public static void Show(this Collider collider, bool show)
     {

@@ -13,6 +13,12 @@ public static class F
         return null;
     }
 
+    /// <summary>Runs the coroutine on the behaviour, or on the scene's coroutine manager.</summary>
+    public static void EnumerateCoroutine(IEnumerator routine, MonoBehaviour runner = null)
+    {
+        (runner ?? CoroutineManager.Instance).StartCoroutine(routine);
+    }
+
     /// <summary>Plays the clip once; the delegates added to the list run when it has played.</summary>
     public static List<EventDelegate> OneOff(AudioClip clip)
     {

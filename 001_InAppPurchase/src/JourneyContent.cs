@@ -558,6 +558,12 @@ public partial class JourneyContent : UIModule
 				}
 		}
 
+		// The journey opens to show the mission that was completed and the one that took its place
+		public void ShowMissionResult(OldNewMissionPairData missions, Action done)
+		{
+				Open(done);
+		}
+
 		public void HideCamera()
 		{
 				celebrationCamera.gameObject.SetActive(false);

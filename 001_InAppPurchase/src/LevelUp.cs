@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Globalization;
 using UnityEngine;
 
@@ -89,5 +90,30 @@ public partial class LevelUp : UIModule
 		base.Hide();
 		_stats = null;
 		_newLevelShown = null;
+	}
+
+	// The fade comes in, then whoever asked is told that the new level is shown, and may end it
+	private IEnumerator Show_()
+	{
+		for (float time = 0f; time < 0.5f; time += Time.deltaTime)
+		{
+			fadeInOutSprite.alpha = fadeInOutSpriteEndOpacity * time / 0.5f;
+			yield return null;
+		}
+		fadeInOutSprite.alpha = fadeInOutSpriteEndOpacity;
+		if (_newLevelShown != null)
+		{
+			_newLevelShown(Hide);
+		}
+	}
+
+	// The shots have played out: their controllers go away
+	private IEnumerator DelayUbhReferenceExistsToFalse()
+	{
+		yield return new WaitForSeconds(1f);
+		foreach (UbhShotCtrl shot in GetComponentsInChildren<UbhShotCtrl>())
+		{
+			shot.gameObject.SetActive(false);
+		}
 	}
 }

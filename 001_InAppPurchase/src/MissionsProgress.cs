@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -61,6 +62,93 @@ public partial class MissionsProgress : UIModule
 	private List<ActiveMission> _newMissions;
 
 	private int _currentMissionListPosition;
+
+	private List<ActiveMission> _shownMissions;
+
+	private float _effectsVolume = 1f;
+
+	// A mission completed in the last fight waits for its result to be shown
+	public bool MissionProgressInProgress;
+
+	public bool _isInCinematicMode;
+
+	public List<CpsData.OldNewMissionData> CompletedMissions = new List<CpsData.OldNewMissionData>();
+
+	public ActiveMission activemission;
+
+	public SelectedMissionInfo SelectedMission = new SelectedMissionInfo();
+
+	public int resultPayout { get; private set; }
+
+	// The rows show the missions, and their skip buttons skip them
+	private void ShowMissionsInRows(List<ActiveMission> activeMissions)
+	{
+		_shownMissions = activeMissions;
+		for (int i = 0; i < activeMissions.Count; i++)
+		{
+			ActiveMission mission = activeMissions[i];
+			missions[i].activeMission = mission;
+			UIEventListener.Get(missions[i].skipButton).onClick = delegate
+			{
+				OnSkipButtonPressed(mission);
+			};
+		}
+	}
+
+	public void ShowResult(Action done, int payout)
+	{
+		resultPayout = payout;
+		MissionProgressInProgress = false;
+		done();
+	}
+
+	public void RefreshContent()
+	{
+		if (_shownMissions != null)
+		{
+			Show(_shownMissions);
+		}
+	}
+
+	public void OnPaymentFailed(AbstractChampsShopBackend.OnStoreItemReceiptValidated paymentCallback)
+	{
+		HideSkipButtons(false);
+		SetSkipButtonsTextureActive(true);
+	}
+
+	public void OnEffectsSoundVolumeChanged(float volume)
+	{
+		_effectsVolume = volume;
+	}
+
+	// The current mission's row slides out and comes back with the next mission
+	private IEnumerator SlideOutMission(ActiveMission current, ActiveMission next, Action done)
+	{
+		Transform row = current.GameObject().transform;
+		Vector3 shown = row.localPosition;
+		Vector3 outside = shown - new Vector3(Screen.width, 0f, 0f);
+		for (float time = 0f; time < missionAnimation.AnimationTime; time += Time.deltaTime)
+		{
+			row.localPosition = outside + (shown - outside) * (1f - Easing.Ease(missionAnimation.EasingType, missionAnimation.EasingMode, time / missionAnimation.AnimationTime));
+			yield return null;
+		}
+		current.item.activeMission = next;
+		_newMissions.Remove(next);
+		if (_effectsVolume > 0f)
+		{
+			_slideInRowSounds.PlayRandomly();
+		}
+		for (float time = 0f; time < missionAnimation.AnimationTime; time += Time.deltaTime)
+		{
+			row.localPosition = outside + (shown - outside) * Easing.Ease(missionAnimation.EasingType, missionAnimation.EasingMode, time / missionAnimation.AnimationTime);
+			yield return null;
+		}
+		row.localPosition = shown;
+		if (done != null)
+		{
+			done();
+		}
+	}
 
 	public MissionsProgress()
 	{
@@ -129,6 +217,7 @@ public partial class MissionsProgress : UIModule
 			}
 		}
 		missionsItemUsedForAnimation = this.missions[0];
+		ShowMissionsInRows(missions);
 		if (missions != null)
 		{
 			ResizeToParrent component2 = listContainer.GetComponent<ResizeToParrent>();

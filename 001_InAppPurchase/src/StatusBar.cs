@@ -87,11 +87,17 @@ public class StatusBar : UIGlobalModule
             rankProgressSmall.Init();
 
             RankUpMedal.StatusBar = this;
+            journeyBtn.module = contentPlaceHolder.GetComponentInChildren<JourneyContent>();
+            missionsBtn.module = contentPlaceHolder.GetComponentInChildren<MissionsProgress>();
+            settingsBtn.module = contentPlaceHolder.GetComponentInChildren<SettingsContent>();
             _settingsContent = settingsBtn.module as SettingsContent;
             _missionsProgress = missionsBtn.module as MissionsProgress;
             _journeyContent = journeyBtn.module as JourneyContent;
 
             _settingsContent.OnEffectsSoundVolumeChanged += _missionsProgress.OnEffectsSoundVolumeChanged;
+            _missionsProgress.onSkipButtonPressed += OnSkipButtonPressed;
+            foreach (var tab in new TabButton[] { journeyBtn, missionsBtn, settingsBtn })
+                UIEventListener.Get(tab.buttonGameObject).onClick += SwitchTab;
 
             _slideInSlideOuts = new List<SlideInSlideOut>
             {
@@ -522,9 +528,9 @@ public class StatusBar : UIGlobalModule
 
         missionCompleteCallback = (receipt, response, result) =>
         {
-            if (result.Success)
+            if (result == DownloadResult.Success)
             {
-                IsCreditedWithPurchase credited = JsonUtility.FromJson<IsCreditedWithPurchase>(result.Text);
+                IsCreditedWithPurchase credited = JsonUtility.FromJson<IsCreditedWithPurchase>(response);
                 Action closePopup = () =>
                 {
                     _missionsProgress.RefreshContent();
@@ -630,10 +636,10 @@ public class StatusBar : UIGlobalModule
                         DevTools.ChampsLog("Receipt validation success analytics logged");
                     });
 
-                DevTools.ChampsLog("Skipping error detected: " + result.Text);
-                Debug.LogError("ERROR = " + response + " ; result = " + ((result != null) ? result.Text : "N/A"));
+                DevTools.ChampsLog("Skipping error detected: " + response);
+                Debug.LogError("ERROR = " + response + " ; result = " + ((result != null) ? response : "N/A"));
 
-                Analytics.Error.Online.ValidateReceiptError(mission.receipt.productId, response, result.Text);
+                Analytics.Error.Online.ValidateReceiptError(mission.receipt.productId, response, response);
                 _missionsProgress.OnPaymentFailed(missionCompleteCallback);
             }
         };

@@ -1,8 +1,12 @@
 /// <summary>
-/// The kinds of trophy items a road can hold; the item pool knows them by these names.
+/// The kinds of trophy items a road can hold (the item pool knows them by these names), and the trophies of the
+/// characters' special moves.
 /// </summary>
 public enum TangramTrophy
 {
     User,
-    Mystery
+    Mystery,
+    Fist,
+    Kick,
+    Shield
 }

@@ -21,4 +21,14 @@ public class UIGlobalModule : MonoBehaviour
     {
         gameObject.SetActive(false);
     }
+
+    public void Open(bool animated)
+    {
+        Show();
+    }
+
+    public void Close()
+    {
+        Hide();
+    }
 }

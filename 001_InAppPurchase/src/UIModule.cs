@@ -21,6 +21,26 @@ public class UIModule : MonoBehaviour
         gameObject.SetActive(false);
     }
 
+    public virtual void Open(Action done = null)
+    {
+        Show();
+        if (done != null)
+            done();
+    }
+
+    /// <summary>Hides the module, then calls done; a module that animates its closing may skip that when immediately.</summary>
+    public virtual void Close(Action done = null, bool immediately = false)
+    {
+        Hide();
+        if (done != null)
+            done();
+    }
+
+    public void Close(bool immediately)
+    {
+        Close(null, immediately);
+    }
+
     /// <summary>Runs the action on the next frame.</summary>
     public Coroutine StartCoroutine(Action action)
     {

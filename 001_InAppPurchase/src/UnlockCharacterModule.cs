@@ -52,6 +52,9 @@ public class UnlockCharacterModule : UIGlobalModule
 
     public void Close(System.Action done = null)
     {
+        gameObject.SetActive(false);
+        if (done != null)
+            done();
     }
 
     void UnlockCharacterSlideInOutTween(Tweener.InternalState state, float factor)

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,6 +9,8 @@ public class UpdateHandler : MonoBehaviour
 {
     static UpdateHandler _instance;
     readonly Dictionary<int, ActionLoop> _loops = new Dictionary<int, ActionLoop>();
+
+    public event Action OnUpdate;
 
     public static UpdateHandler instance
     {
@@ -31,6 +34,8 @@ public class UpdateHandler : MonoBehaviour
 
     void Update()
     {
+        if (OnUpdate != null)
+            OnUpdate();
         foreach (KeyValuePair<int, ActionLoop> loop in new List<KeyValuePair<int, ActionLoop>>(_loops))
             if (loop.Value.Step() && _loops.ContainsKey(loop.Key) && _loops[loop.Key] == loop.Value)
                 _loops.Remove(loop.Key);

@@ -1,7 +1,8 @@
 // Stand-in for the game's server (not available here): an HTTP server on this machine, at the address in the
 // game's settings (Resources/BCConfig). It serves the store's in-app items from store_items.json in the Command
 // Center format, and validates receipts for Cloud in the header/status format that HttpAdapter reads. A receipt is
-// paid only when the Google Play stand-in sold that purchase and has not refunded it, which only a test can make so.
+// paid only when the Google Play stand-in sold that purchase and has not refunded it, which only a test can make so;
+// an unpaid one is answered with the server's error for an invalid purchase token.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,6 +20,7 @@ public static class GameServer
 	static readonly JsonElement[] _items = JsonSerializer.Deserialize<JsonElement[]>(
 		File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "stubs", "GameServer", "store_items.json")));
 	static HttpListener _listener;
+	const int PURCHASE_TOKEN_INVALID = 5;
 
 	public static void Start()
 	{
@@ -57,9 +59,9 @@ public static class GameServer
 		context.Response.Close();
 	}
 
-	static object Header()
+	static object Header(string status = Server.OKAY, object error = null)
 	{
-		return new Dictionary<string, object> { { Server.status, Server.OKAY }, { Server.HTTP_STATUS, 200 }, { "timestamp", DateTimeOffset.UtcNow.ToUnixTimeSeconds() } };
+		return new Dictionary<string, object> { { Server.status, status }, { Server.HTTP_STATUS, 200 }, { "timestamp", DateTimeOffset.UtcNow.ToUnixTimeSeconds() }, { Server.ERROR, error } };
 	}
 
 	static object Validate(System.Collections.Specialized.NameValueCollection form)
@@ -74,8 +76,8 @@ public static class GameServer
 		} catch (Exception) {
 		}
 		if (!paid)
-			return new { header = Header(), result = 1, classification = "receipt", name = "NotPaid", message = "The store has no paid purchase for this receipt" };
+			return new { header = Header(Server.ERROR, new { id = -1, code = PURCHASE_TOKEN_INVALID, message = "The store has no paid purchase for this receipt" }) };
 		var vip = TimeSpan.FromSeconds(item.GetProperty("vip_seconds").GetInt32());
-		return new { header = Header(), result = 0, data = new { day = vip.Days, hour = vip.Hours, minute = vip.Minutes, second = vip.Seconds } };
+		return new { header = Header(), result = 0, paid = true, data = new { day = vip.Days, hour = vip.Hours, minute = vip.Minutes, second = vip.Seconds } };
 	}
 }

@@ -17,6 +17,11 @@ public static class NGUITools
 		Object.Destroy(obj);
 	}
 
+	public static void SetActive(GameObject go, bool state)
+	{
+		go.SetActive(state);
+	}
+
 	/// <summary>Sets the object and all below it active or not.</summary>
 	public static void SetActiveRecursively(GameObject go, bool state)
 	{

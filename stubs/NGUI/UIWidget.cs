@@ -4,6 +4,13 @@ using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
 {
+	public enum AnchorUpdate
+	{
+		OnEnable,
+		OnUpdate,
+		OnStart
+	}
+
 	public Transform cachedTransform
 	{
 		get { return transform; }
@@ -43,11 +50,22 @@ public class UIWidget : UIRect
 	{
 		get { return new Vector2(width, height); }
 	}
+
+	/// <summary>Puts the widget on whole pixels at its own size, as there is no atlas to size it from.</summary>
+	public void MakePixelPerfect()
+	{
+		var p = transform.localPosition;
+		transform.localPosition = new Vector3((float)System.Math.Round(p.x), (float)System.Math.Round(p.y), p.z);
+		transform.localScale = Vector3.one;
+	}
 }
 
 public class UILabel : UIWidget
 {
 	public string text { get; set; } = "";
+
+	/// <summary>The game's label styles (this game's NGUI adds them).</summary>
+	public Style Style { get; set; }
 }
 
 public class UITexture : UIWidget

@@ -33,6 +33,11 @@ namespace UnityEngine
 			return gameObject.GetComponentInChildren<T>();
 		}
 
+		public Component GetComponent(Type type)
+		{
+			return gameObject.components.Find(type.IsInstanceOfType);
+		}
+
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
 		{
 			return gameObject.GetComponentsInChildren<T>(includeInactive);

@@ -9,6 +9,10 @@ namespace UnityEngine
 	{
 	}
 
+	public class BoxCollider : Collider
+	{
+	}
+
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }

@@ -13,6 +13,11 @@ namespace UnityEngine
 			return a > b ? a : b;
 		}
 
+		public static int Min(int a, int b)
+		{
+			return a < b ? a : b;
+		}
+
 		public static float Clamp01(float value)
 		{
 			return value < 0f ? 0f : value > 1f ? 1f : value;

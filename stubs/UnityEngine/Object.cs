@@ -46,6 +46,15 @@ namespace UnityEngine
 			return GameObject.scene.ToArray().SelectMany(go => go.components.OfType<T>()).ToArray();
 		}
 
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			var clone = Instantiate(original);
+			var go = clone as GameObject ?? ((Component)clone).gameObject;
+			go.transform.position = position;
+			go.transform.rotation = rotation;
+			return clone;
+		}
+
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			if (!(original is GameObject) && !(original is Component)) {

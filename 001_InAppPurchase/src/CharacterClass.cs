@@ -1,0 +1,9 @@
+/// <summary>
+/// The fighting classes a character can level up in.
+/// </summary>
+public enum CharacterClass
+{
+    Brawler,
+    Striker,
+    Guardian
+}

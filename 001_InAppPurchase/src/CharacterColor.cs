@@ -1,0 +1,6 @@
+public enum CharacterColor
+{
+    Earth,
+    Fire,
+    Shadow
+}

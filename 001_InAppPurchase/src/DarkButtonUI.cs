@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A button drawn on the dark background.
+/// </summary>
+public class DarkButtonUI : MonoBehaviour
+{
+}

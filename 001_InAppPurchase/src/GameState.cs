@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Where the player is in the game: the screens gone through, the last one on top.
+/// </summary>
+public class GameState
+{
+    public enum GameScreen
+    {
+        Home,
+        CurrencyShop,
+        MissionPopup,
+        RanksScreen,
+        ShowMatchInfo
+    }
+
+    public static GameState Local { get; } = new GameState();
+
+    public List<GameScreen> screenStack = new List<GameScreen>();
+
+    public GameScreen previousScreen
+    {
+        get { return screenStack.Count > 1 ? screenStack[screenStack.Count - 2] : GameScreen.Home; }
+    }
+}

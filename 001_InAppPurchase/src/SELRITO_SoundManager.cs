@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the game's sounds by name. Sounds are not heard here; the sound manager keeps the name of the last one.
+/// </summary>
+public class SELRITO_SoundManager
+{
+    public enum SoundType
+    {
+        sfx,
+        music
+    }
+
+    public static SELRITO_SoundManager Instance { get; } = new SELRITO_SoundManager();
+
+    public string lastPlayed { get; private set; }
+
+    public void Play(string soundName, SoundType type)
+    {
+        lastPlayed = soundName;
+        AudioSource.PlayClipAtPoint(new AudioClip { name = soundName }, Vector3.zero);
+    }
+}

@@ -1,0 +1,4 @@
+public class SelectedMissionInfo
+{
+    public int skillLevel;
+}

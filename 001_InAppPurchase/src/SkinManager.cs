@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// The skin's effects. There is no art here: an effect is a blank placeholder object of its name.
+/// </summary>
+public class SkinManager
+{
+    public static SkinManager instance { get; } = new SkinManager();
+
+    GameObject _levelUpEffect;
+
+    public GameObject GetEffectLevelUp()
+    {
+        if (!_levelUpEffect)
+            _levelUpEffect = new GameObject("LevelUpEffect");
+        return _levelUpEffect;
+    }
+}

@@ -1,0 +1,6 @@
+public class StatsForLevelUpAnimation
+{
+    public int characterLevel;
+    public CharacterClass characterClass;
+    public int baseDamage;
+}
