@@ -15,6 +15,7 @@ public static partial class Program
 		Store.Register(screens);
 		Journey.Register(screens);
 		Status.Register(screens);
+		Effects.Register(screens);
 		if (args.Length == 0 || !screens.ContainsKey(args[0])) {
 			Console.WriteLine("usage: dotnet run --project example -- NAME");
 			Console.WriteLine("names: " + string.Join(", ", screens.Keys));

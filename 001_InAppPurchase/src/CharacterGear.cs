@@ -15,6 +15,7 @@ public class CharacterGear : MonoBehaviour
 	{
 		cacheGameObject = gameObject;
 		cachetTransform = transform;	
+		skinnedMeshRenderer = GetComponentInChildren<SkinnedMeshRenderer>();
 	}
 	
 	/// <summary>

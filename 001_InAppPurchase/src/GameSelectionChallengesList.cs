@@ -2,16 +2,6 @@ using System;
 
 using UnityEngine;
 
-using ValterenDigital.Magnitruit.API.Model.Post;
-using ValterenDigital.Magnitruit.Base;
-using ValterenDigital.Magnitruit.API.Request;
-using ValterenDigital.Mangitruit.API.Model.Post;
-using ValterenDigital.Magnitruit.API.Model;
-
-using DG.Tweening;
-
-using GameSelectionChallenges;
-
 public class GameSelectionChallengesList : UIModule
 {
     [SerializeField]

@@ -18,6 +18,9 @@ public class GameState
 
     public List<GameScreen> screenStack = new List<GameScreen>();
 
+    /// <summary>How fast the game runs: 1 at normal speed.</summary>
+    public float timeScale = 1f;
+
     public GameScreen previousScreen
     {
         get { return screenStack.Count > 1 ? screenStack[screenStack.Count - 2] : GameScreen.Home; }

@@ -13,6 +13,12 @@ public class Grass : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
+		Renderer[] renderers = GetComponentsInChildren<Renderer>();
+		_objects = new GrassObject[renderers.Length];
+		for(int i = 0; i < renderers.Length; ++i)
+		{
+			_objects[i] = new GrassObject(curveContainer, renderers[i].transform, Random.Range(0f, 1f));
+		}
 	}
 	
 	// Update is called once per frame

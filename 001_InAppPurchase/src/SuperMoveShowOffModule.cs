@@ -21,8 +21,8 @@ public class SuperMoveShowOffModule : UIModule
     private ParticleSystem explosion;
     private AbstractPool<SuperMove> supermovePool;
 
-    [SerializeField] private TweenTransform LeftTween;
-    [SerializeField] private TweenTransform RightTween;
+    [SerializeField] private TweenPosition LeftTween;
+    [SerializeField] private TweenPosition RightTween;
     [SerializeField] private UILabel superMoveLeftDmg;
     [SerializeField] private UILabel superMoveRightDmg;
     [SerializeField] private UILabel superMoveLeftName;
@@ -34,7 +34,7 @@ public class SuperMoveShowOffModule : UIModule
     {
     }
 
-    void Move(TweenTransform tween, Transform to, float duration)
+    void Move(TweenPosition tween, Transform to, float duration)
     {
         tween.from = tween.transform.localPosition;
         tween.to = to.localPosition;

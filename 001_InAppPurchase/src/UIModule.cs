@@ -7,6 +7,9 @@ using UnityEngine;
 /// </summary>
 public class UIModule : MonoBehaviour
 {
+    /// <summary>Which player's (0 or 1) module this is, where each has one.</summary>
+    public int UserIndex { get; set; }
+
     public virtual void Init()
     {
     }

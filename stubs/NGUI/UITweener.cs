@@ -1,4 +1,4 @@
-// Stand-in for NGUI's tweens (UITweener, TweenAlpha, TweenScale, TweenTransform) and EventDelegate: a tween runs
+// Stand-in for NGUI's tweens (UITweener, TweenAlpha, TweenScale, TweenPosition, TweenTransform) and EventDelegate: a tween runs
 // while it is enabled, moving its factor with the frames over its duration, and runs its onFinished delegates at
 // the end. TweenTransform goes from one transform's place to another's; UpdateTargetVector takes the target's
 // place anew.
@@ -117,6 +117,17 @@ public class TweenScale : UITweener
 	protected override void OnUpdate(float factor)
 	{
 		transform.localScale = from + (to - from) * factor;
+	}
+}
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void OnUpdate(float factor)
+	{
+		transform.localPosition = from + (to - from) * factor;
 	}
 }
 

@@ -11,6 +11,16 @@ namespace UnityEngine
 		}
 	}
 
+	[AttributeUsage(AttributeTargets.Class)]
+	public class ExecuteInEditMode : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public class HideInInspector : Attribute
+	{
+	}
+
 	[AttributeUsage(AttributeTargets.Field)]
 	public class RangeAttribute : Attribute
 	{

@@ -96,6 +96,30 @@ namespace UnityEngine
 
 		public Shader shader { get; private set; }
 
+		public Texture mainTexture
+		{
+			get { return GetTexture("_MainTex"); }
+			set { SetTexture("_MainTex", value); }
+		}
+
+		readonly Dictionary<string, Vector4> _vectors = new Dictionary<string, Vector4>();
+
+		public float GetFloat(string name)
+		{
+			Vector4 value;
+			return _vectors.TryGetValue(name, out value) ? value.x : 0f;
+		}
+
+		public void SetFloat(string name, float value)
+		{
+			_vectors[name] = new Vector4(value, 0f, 0f, 0f);
+		}
+
+		public void SetVector(string name, Vector4 value)
+		{
+			_vectors[name] = value;
+		}
+
 		public Texture GetTexture(string name)
 		{
 			Texture texture;
@@ -119,9 +143,25 @@ namespace UnityEngine
 		}
 	}
 
+	public struct Bounds
+	{
+		public Vector3 size;
+	}
+
 	public class Renderer : Component
 	{
 		public Material material { get; set; }
+
+		/// <summary>The size of what it draws: its object's scale, there being no meshes here.</summary>
+		public Bounds bounds
+		{
+			get { return new Bounds { size = transform.localScale }; }
+		}
+	}
+
+	public class SkinnedMeshRenderer : Renderer
+	{
+		public Material[] materials { get; set; }
 	}
 
 	public class ParticleRenderer : Renderer

@@ -35,6 +35,12 @@ namespace UnityEngine
 		/// Unity does not serialize them) and references into the original hierarchy point into the clone. The clones
 		/// get Awake once they are active, after their fields are set.
 		/// </summary>
+		/// <summary>The old name of Destroy.</summary>
+		public static void DestroyObject(Object obj)
+		{
+			Destroy(obj);
+		}
+
 		public int GetInstanceID()
 		{
 			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);

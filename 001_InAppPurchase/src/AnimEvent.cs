@@ -1,0 +1,6 @@
+/// <summary>
+/// Something that happens at a point of an animation.
+/// </summary>
+public abstract class AnimEvent
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A fighter in the arena.
+/// </summary>
+public class Character : MonoBehaviour
+{
+}

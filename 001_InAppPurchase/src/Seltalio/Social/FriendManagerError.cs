@@ -1,0 +1,9 @@
+namespace Seltalio.Social
+{
+	public enum FriendManagerError
+	{
+		None,
+		NotAuthenticated,
+		NetworkError
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The tutorial's teacher.
+/// </summary>
+public class Sensei : MonoBehaviour
+{
+}

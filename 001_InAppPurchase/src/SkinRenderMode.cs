@@ -1,0 +1,5 @@
+public enum SkinRenderMode
+{
+    Origin,
+    GrayScale
+}

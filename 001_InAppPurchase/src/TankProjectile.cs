@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A tank's shell.
+/// </summary>
+public class TankProjectile : MonoBehaviour
+{
+}
