@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using static Program;
 
 public static class Effects
 {
@@ -11,18 +12,6 @@ public static class Effects
 		screens["effects"] = Run;
 		screens["round"] = Round;
 		screens["tutorial"] = Tutorial;
-	}
-
-	public static T Build<T>(string name, Action<T> scene = null) where T : Component
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		var component = go.AddComponent<T>();
-		Scene.FillBlanks(component);
-		if (scene != null)
-			scene(component);
-		go.SetActive(true);
-		return component;
 	}
 
 	/// <summary>A super move as its prefab holds it (the burn effect a particle system), copied into the scene.</summary>

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using static Program;
 
 public static class Journey
 {
@@ -81,11 +82,6 @@ public static class Journey
 		Scene.Set(journey, "startRoadPrefab", Prefab(prefabs, "Start road", 300));
 		root.SetActive(true);
 		return journey;
-	}
-
-	public static T Part<T>(Component screen, string path) where T : class
-	{
-		return screen.transform.Find(path).GetComponent<T>();
 	}
 
 	static void PrintCelebration(JourneyContent journey)

@@ -34,6 +34,37 @@ public static partial class Program
 			PlayerLoop.RunFrame(1f / 30f);
 	}
 
+	/// <summary>A component as the scene holds it: built while its object is inactive, its blanks filled, the scene's
+	/// own settings made, then woken.</summary>
+	public static T Build<T>(string name, Action<T> scene = null) where T : Component
+	{
+		return Build(name, null, scene);
+	}
+
+	public static T Build<T>(string name, Transform parent) where T : Component
+	{
+		return Build<T>(name, parent, null);
+	}
+
+	static T Build<T>(string name, Transform parent, Action<T> scene) where T : Component
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		go.transform.SetParent(parent);
+		var component = go.AddComponent<T>();
+		Scene.FillBlanks(component);
+		if (scene != null)
+			scene(component);
+		go.SetActive(true);
+		return component;
+	}
+
+	/// <summary>The component of that type on the screen's part at that path.</summary>
+	public static T Part<T>(Component screen, string path) where T : class
+	{
+		return screen.transform.Find(path).GetComponent<T>();
+	}
+
 	/// <summary>Runs frames until the condition holds, giving the network time between them; false if it never did.</summary>
 	public static bool FramesUntil(Func<bool> condition)
 	{

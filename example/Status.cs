@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using static Program;
 
 public static class Status
 {
@@ -15,22 +16,6 @@ public static class Status
 		screens["medals"] = Medals;
 		screens["levelup"] = LevelUpScreen;
 		screens["unlock"] = Unlock;
-	}
-
-	public static T Part<T>(Component screen, string path) where T : class
-	{
-		return Journey.Part<T>(screen, path);
-	}
-
-	static T Build<T>(string name, Transform parent = null) where T : Component
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		go.transform.SetParent(parent);
-		var component = go.AddComponent<T>();
-		Scene.FillBlanks(component);
-		go.SetActive(true);
-		return component;
 	}
 
 	public static ActiveMission Mission(int id, string title, bool ended, ReceiptData receipt = null)
@@ -56,8 +41,8 @@ public static class Status
 		store.Init();
 		new GameObject("UI").AddComponent<newUIController>();
 		var bar = Build<StatusBar>("StatusBar");
-		Scene.FillBlanks(Journey.Part<RankProgressSmall>(bar, "rankProgressSmall"));
-		Scene.FillBlanks(Journey.Part<BeltButton>(bar, "beltButton"));
+		Scene.FillBlanks(Part<RankProgressSmall>(bar, "rankProgressSmall"));
+		Scene.FillBlanks(Part<BeltButton>(bar, "beltButton"));
 		var holder = bar.transform.Find("contentPlaceHolder");
 		Journey.BuildJourney().transform.SetParent(holder);
 		BuildMissions(holder);
@@ -73,7 +58,7 @@ public static class Status
 
 	static string Tabs(StatusBar bar)
 	{
-		return string.Join(", ", new[] { "journeyBtn", "missionsBtn", "settingsBtn" }.Select(b => b + " " + Journey.Part<UISprite>(bar, b + ".buttonSprite").spriteName));
+		return string.Join(", ", new[] { "journeyBtn", "missionsBtn", "settingsBtn" }.Select(b => b + " " + Part<UISprite>(bar, b + ".buttonSprite").spriteName));
 	}
 
 	static void StatusBarScreen()
@@ -95,7 +80,7 @@ public static class Status
 		Console.WriteLine("  content " + content.currentState + ", dark background alpha " + bar.transform.Find("darkBackground").GetComponent<UISprite>().alpha + ", tabs: " + Tabs(bar));
 		Console.WriteLine("> the player taps the missions tab");
 		bar.transform.Find("missionsBtn.buttonGameObject").gameObject.SendMessage("OnClick", null);
-		Console.WriteLine("  tabs: " + Tabs(bar) + "; missions label style " + Journey.Part<UILabel>(bar, "missionsBtn.buttonLabel").Style);
+		Console.WriteLine("  tabs: " + Tabs(bar) + "; missions label style " + Part<UILabel>(bar, "missionsBtn.buttonLabel").Style);
 		Console.WriteLine("> the player taps the profile button");
 		bar.transform.Find("showHideBtn").gameObject.SendMessage("OnClick", null);
 		Program.Frames(15);
@@ -208,8 +193,8 @@ public static class Status
 		levelUp.Show();
 		levelUp.Show(new StatsForLevelUpAnimation { characterLevel = 4, characterClass = CharacterClass.Striker, baseDamage = 78 }, 1f, hide => { Console.WriteLine("  new level shown"); hide(); });
 		foreach (var label in new[] { "levelLabel", "characterNameLabel", "baseDamageLabel", "Damage/baseDamageAmountLabel" })
-			Console.WriteLine("  " + label + " \"" + Journey.Part<UILabel>(levelUp, label).text + "\"");
-		Console.WriteLine("  trophy icon " + Journey.Part<UISprite>(levelUp, "baseDamageIcon").spriteName + ", shots " + levelUp.GetComponentInChildren<UbhShotCtrl>().shots
+			Console.WriteLine("  " + label + " \"" + Part<UILabel>(levelUp, label).text + "\"");
+		Console.WriteLine("  trophy icon " + Part<UISprite>(levelUp, "baseDamageIcon").spriteName + ", shots " + levelUp.GetComponentInChildren<UbhShotCtrl>().shots
 			+ ", particles on " + levelUp.GetComponentsInChildren<UbhItemManager>().Length + " parts");
 		Program.Frames(20);
 		Console.WriteLine("  after the tweens: at " + levelUp.transform.localPosition + ", " + (levelUp.gameObject.activeSelf ? "shown" : "hidden"));
@@ -239,7 +224,7 @@ public static class Status
 		Console.WriteLine("> Show(Hyun, Fire)");
 		unlock.Show(new CharacterData { characterNameTerm = "character_hyun", color = CharacterColor.Fire });
 		Program.Frames(10);
-		Console.WriteLine("  name \"" + Journey.Part<UILabel>(unlock, "characterNameLabel").text + "\", icons spawned: "
+		Console.WriteLine("  name \"" + Part<UILabel>(unlock, "characterNameLabel").text + "\", icons spawned: "
 			+ string.Join(", ", UnityEngine.Object.FindObjectsOfType<SuperMove>().Where(s => s.transform.parent == null).Select(s => s.name)));
 		Console.WriteLine("> Close()");
 		unlock.Close();

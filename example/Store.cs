@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using static Program;
 
 public static class Store
 {
@@ -42,11 +43,6 @@ public static class Store
 		Scene.Set(list, "_currencyIncomeItemPrefab", prefab);
 		root.SetActive(true);
 		return store;
-	}
-
-	public static T Part<T>(Component screen, string path) where T : class
-	{
-		return screen.transform.Find(path).GetComponent<T>();
 	}
 
 	static void PrintStore(CurrencyStore store)
@@ -97,14 +93,10 @@ public static class Store
 	/// <summary>The coin counter as the scene holds it, its button taking taps through a collider.</summary>
 	public static Currency BuildCoins()
 	{
-		var root = new GameObject("Currency");
-		root.SetActive(false);
-		var coins = root.AddComponent<Currency>();
-		Scene.FillBlanks(coins);
-		root.transform.Find("button").gameObject.AddComponent<Collider>();
-		Part<UILabel>(coins, "currencyLabel").width = 140;
-		root.SetActive(true);
-		return coins;
+		return Build<Currency>("Currency", coins => {
+			coins.transform.Find("button").gameObject.AddComponent<Collider>();
+			Part<UILabel>(coins, "currencyLabel").width = 140;
+		});
 	}
 
 	static void Coins()

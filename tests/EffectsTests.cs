@@ -23,7 +23,7 @@ public class FightEffectsTests
 	[Fact]
 	public void BarsFollowTheirFactorsAndTheDamage()
 	{
-		var energy = Effects.Build<EnergyBar>("EnergyBar");
+		var energy = Program.Build<EnergyBar>("EnergyBar");
 		energy.transform.Find("bgBar").GetComponent<UISprite>().width = 40;
 		energy.accBarPrecFactor = 0.5f;
 		Assert.Equal(163, energy.transform.Find("accBarPrec").GetComponent<UISprite>().width);
@@ -32,7 +32,7 @@ public class FightEffectsTests
 		energy.Hide();
 		Assert.False(energy.gameObject.activeSelf);
 
-		var hpBar = Effects.Build<HpBar>("HpBar");
+		var hpBar = Program.Build<HpBar>("HpBar");
 		hpBar.Init();
 		Assert.False(hpBar.gameObject.activeSelf);
 		hpBar.StartHp(true);
@@ -48,7 +48,7 @@ public class FightEffectsTests
 	[Fact]
 	public void FlashesFadeOutAndTheWhiteFlashFollowsTheTimeScale()
 	{
-		var flash = Effects.Build<Flash>("Flash", f => Scene.Set(f, "sprites", Effects.Sprites(f, 3, 200)));
+		var flash = Program.Build<Flash>("Flash", f => Scene.Set(f, "sprites", Effects.Sprites(f, 3, 200)));
 		flash.Init();
 		flash.Show();
 		Assert.True(Program.FramesUntil(() => !flash.gameObject.activeSelf));
@@ -57,7 +57,7 @@ public class FightEffectsTests
 		int[] frames = new int[2];
 		foreach (var scale in new[] { 1f, 2f }) {
 			GameState.Local.timeScale = scale;
-			var white = Effects.Build<WhiteThingy>("WhiteThingy");
+			var white = Program.Build<WhiteThingy>("WhiteThingy");
 			var sprite = white.transform.Find("sprite").GetComponent<UISprite>();
 			white.MakeFlash();
 			int start = Program.framesRun;
@@ -72,11 +72,11 @@ public class FightEffectsTests
 	[Fact]
 	public void GlowPulsesGrassSwaysGearTurnsGrayAndBonesScale()
 	{
-		var glow = Effects.Build<GlowEffectAnimator>("Glow", g => g.gameObject.AddComponent<UIWidget>());
+		var glow = Program.Build<GlowEffectAnimator>("Glow", g => g.gameObject.AddComponent<UIWidget>());
 		Program.Frames(1);
 		Assert.InRange(glow.GetComponent<UIWidget>().width, 100, 127);
 
-		var grass = Effects.Build<Grass>("Grass", g => {
+		var grass = Program.Build<Grass>("Grass", g => {
 			g.curveContainer.animationCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
 			var blade = new GameObject("Blade").AddComponent<Renderer>();
 			blade.material = new Material(Shader.Find("Grass"));
@@ -85,7 +85,7 @@ public class FightEffectsTests
 		Program.Frames(1);
 		Assert.InRange(grass.GetComponentInChildren<Renderer>().material.GetFloat("_BendRange"), 0f, 1f);
 
-		var gear = Effects.Build<CharacterGear>("Gear", g => {
+		var gear = Program.Build<CharacterGear>("Gear", g => {
 			var skin = new GameObject("Body").AddComponent<SkinnedMeshRenderer>();
 			skin.transform.SetParent(g.transform);
 			skin.materials = new[] { new Material(Shader.Find("Champions/RimLight FB")) };
@@ -95,7 +95,7 @@ public class FightEffectsTests
 		gear.SetRenderMode(SkinRenderMode.Origin);
 		Assert.Equal("Champions/RimLight FB", gear.skinnedMeshRenderer.materials[0].shader.name);
 
-		var bones = Effects.Build<CustomBoneTransformations>("Bone", b => Scene.Set(b, "localScale", 1.5f));
+		var bones = Program.Build<CustomBoneTransformations>("Bone", b => Scene.Set(b, "localScale", 1.5f));
 		Assert.Equal(1.5f, bones.transform.localScale.x);
 	}
 }

@@ -11,11 +11,11 @@ public class JourneyTests
 		journey.Init();
 		SmartSocialManager.Instance.GetAccountManager().medals = 420;
 		journey.Show(0, 0, null, JourneyContent.JourneyRoadAdapter.CelebrationMode.OFF_WITH_OK);
-		var material = Journey.Part<Renderer>(journey, "celebrationRenderer").material;
-		Assert.Equal(("Gold belt", "4MEDALS", "Belt Gold"), (Journey.Part<UILabel>(journey, "prizeLabel").text,
-			Journey.Part<UILabel>(journey, "valueLabel").text, material.GetTexture("_MainTex").name));
+		var material = Program.Part<Renderer>(journey, "celebrationRenderer").material;
+		Assert.Equal(("Gold belt", "4MEDALS", "Belt Gold"), (Program.Part<UILabel>(journey, "prizeLabel").text,
+			Program.Part<UILabel>(journey, "valueLabel").text, material.GetTexture("_MainTex").name));
 		Assert.Equal(0f, material.GetColor("_TintColor").r);
-		Assert.False(Journey.Part<Collider>(journey, "blocker").gameObject.activeSelf);
+		Assert.False(Program.Part<Collider>(journey, "blocker").gameObject.activeSelf);
 		var items = new List<string>();
 		foreach (var item in Object.FindObjectsOfType<BeltJourneyItem>())
 			if (item.transform.parent == null)
@@ -26,12 +26,12 @@ public class JourneyTests
 		bool called = false;
 		SmartSocialManager.Instance.GetAccountManager().medals = 520;
 		journey.Show(0, 0, () => called = true, JourneyContent.JourneyRoadAdapter.CelebrationMode.ON);
-		var scroll = Journey.Part<ScrollView>(journey, "roadTileScrollview");
+		var scroll = Program.Part<ScrollView>(journey, "roadTileScrollview");
 		Assert.Equal((3, 1260f), (scroll.selectedRow, scroll.scrollPosition));
-		Assert.Null(Journey.Part<Renderer>(journey, "celebrationRenderer").material.GetTexture("_MainTex"));
-		Assert.True(Journey.Part<Collider>(journey, "blocker").gameObject.activeSelf);
+		Assert.Null(Program.Part<Renderer>(journey, "celebrationRenderer").material.GetTexture("_MainTex"));
+		Assert.True(Program.Part<Collider>(journey, "blocker").gameObject.activeSelf);
 		Program.Frames(40);
-		Assert.True(Journey.Part<UILabel>(journey, "celebrationTapToContinueLabel").gameObject.activeSelf);
+		Assert.True(Program.Part<UILabel>(journey, "celebrationTapToContinueLabel").gameObject.activeSelf);
 		Assert.False(called);
 		PlayerLoop.RunFrame(0.03f, 0);
 		Assert.True(called);

@@ -31,10 +31,10 @@ public class StatusBarTests
 		Tap("showHideBtn");
 		Assert.Equal(SlideInSlideOut.State.On, content.currentState);
 		Assert.Equal(0.6f, bar.transform.Find("darkBackground").GetComponent<UISprite>().alpha);
-		Assert.Equal("tab_active", Status.Part<UISprite>(bar, "missionsBtn.buttonSprite").spriteName);
+		Assert.Equal("tab_active", Program.Part<UISprite>(bar, "missionsBtn.buttonSprite").spriteName);
 		Tap("journeyBtn.buttonGameObject");
-		Assert.Equal(("tab_active", "tab_inactive"), (Status.Part<UISprite>(bar, "journeyBtn.buttonSprite").spriteName, Status.Part<UISprite>(bar, "missionsBtn.buttonSprite").spriteName));
-		Assert.Equal((Style)1, Status.Part<UILabel>(bar, "journeyBtn.buttonLabel").Style);
+		Assert.Equal(("tab_active", "tab_inactive"), (Program.Part<UISprite>(bar, "journeyBtn.buttonSprite").spriteName, Program.Part<UISprite>(bar, "missionsBtn.buttonSprite").spriteName));
+		Assert.Equal((Style)1, Program.Part<UILabel>(bar, "journeyBtn.buttonLabel").Style);
 		Tap("showHideBtn");
 		Assert.Equal(SlideInSlideOut.State.Off, content.currentState);
 		bar.ShowProfileIconGlint(true);
@@ -129,8 +129,8 @@ public class MissionScreensTests
 		levelUp.Show();
 		bool shown = false;
 		levelUp.Show(new StatsForLevelUpAnimation { characterLevel = 4, characterClass = CharacterClass.Guardian, baseDamage = 78 }, 1f, hide => { shown = true; hide(); });
-		Assert.Equal(("5", "GUARDIAN", "SHIELD", "78"), (Status.Part<UILabel>(levelUp, "levelLabel").text, Status.Part<UILabel>(levelUp, "characterNameLabel").text,
-			Status.Part<UILabel>(levelUp, "baseDamageLabel").text, Status.Part<UILabel>(levelUp, "Damage/baseDamageAmountLabel").text));
+		Assert.Equal(("5", "GUARDIAN", "SHIELD", "78"), (Program.Part<UILabel>(levelUp, "levelLabel").text, Program.Part<UILabel>(levelUp, "characterNameLabel").text,
+			Program.Part<UILabel>(levelUp, "baseDamageLabel").text, Program.Part<UILabel>(levelUp, "Damage/baseDamageAmountLabel").text));
 		Assert.True(levelUp.GetComponentInChildren<UbhShotCtrl>().shots > 0);
 		Assert.True(Program.FramesUntil(() => shown));
 		Assert.False(levelUp.gameObject.activeSelf);
@@ -141,7 +141,7 @@ public class MissionScreensTests
 	{
 		var unlock = Status.BuildUnlock();
 		unlock.Show(new CharacterData { characterNameTerm = "character_rika", color = CharacterColor.Shadow });
-		Assert.Equal("Rika", Status.Part<UILabel>(unlock, "characterNameLabel").text);
+		Assert.Equal("Rika", Program.Part<UILabel>(unlock, "characterNameLabel").text);
 		Assert.Contains(Object.FindObjectsOfType<ScissorsCharacter>(), icon => icon.transform.parent == null && icon.gameObject.activeSelf);
 		unlock.Close();
 		Assert.False(unlock.gameObject.activeSelf);

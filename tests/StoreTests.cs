@@ -44,8 +44,8 @@ public class StoreTests
 	public void StoreListsTheItemsThatHaveAPriceOrTheNetworkError()
 	{
 		var row = Row(store, "Sack of coins");
-		Assert.Equal(("1,200 coins for the shop", "1200", "$1.99"), (Store.Part<UILabel>(row, "_descriptionLabel").text,
-			Store.Part<UILabel>(row, "_coinLabel").text, Store.Part<UILabel>(row, "_priceLabel").text));
+		Assert.Equal(("1,200 coins for the shop", "1200", "$1.99"), (Program.Part<UILabel>(row, "_descriptionLabel").text,
+			Program.Part<UILabel>(row, "_coinLabel").text, Program.Part<UILabel>(row, "_priceLabel").text));
 		Assert.False(Row(store, "CurrencyIncomeItem(Clone)").gameObject.activeSelf);
 
 		GameServer.Stop();
@@ -55,7 +55,7 @@ public class StoreTests
 		} finally {
 			GameServer.Start();
 		}
-		Assert.Equal(StaticManager.GetString("generic_network_error"), Store.Part<UILabel>(store, "ErrorScreen/_errorMessage").text);
+		Assert.Equal(StaticManager.GetString("generic_network_error"), Program.Part<UILabel>(store, "ErrorScreen/_errorMessage").text);
 		Assert.False(store.transform.Find("_currencyIncomeItemList").gameObject.activeSelf);
 	}
 
@@ -108,9 +108,9 @@ public class CurrencyAndFrameTests
 		GameObject tapped = null;
 		coins.onCurrencyButtonPress = go => tapped = go;
 		coins.Show();
-		var label = Store.Part<UILabel>(coins, "currencyLabel");
+		var label = Program.Part<UILabel>(coins, "currencyLabel");
 		Assert.Equal("1,234,567", label.text);
-		Assert.Equal(label.width + 54, Store.Part<UISprite>(coins, "currencyBg").width);
+		Assert.Equal(label.width + 54, Program.Part<UISprite>(coins, "currencyBg").width);
 		button.SendMessage("OnClick", null);
 		Assert.Same(button, tapped);
 		coins.Hide();
