@@ -1,19 +1,10 @@
-using UnityEngine;
-
 /// <summary>
 /// The scene object on which code that is not a MonoBehaviour runs its coroutines.
 /// </summary>
-public class ChampsMonoBehaviourCallbackHandler : MonoBehaviour
+public class ChampsMonoBehaviourCallbackHandler : MonoBehaviourSingleton<ChampsMonoBehaviourCallbackHandler>
 {
-    static ChampsMonoBehaviourCallbackHandler _instance;
-
     public static ChampsMonoBehaviourCallbackHandler Instance
     {
-        get
-        {
-            if (!_instance)
-                _instance = new GameObject("ChampsMonoBehaviourCallbackHandler").AddComponent<ChampsMonoBehaviourCallbackHandler>();
-            return _instance;
-        }
+        get { return instance; }
     }
 }

@@ -6,8 +6,15 @@ using UnityEngine;
 /// </summary>
 public class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
+    static T _instance;
+
     public static T instance
     {
-        get { return FindObjectsOfType<T>().FirstOrDefault() ?? new GameObject(typeof(T).Name).AddComponent<T>(); }
+        get
+        {
+            if (!_instance)
+                _instance = FindObjectsOfType<T>().FirstOrDefault() ?? new GameObject(typeof(T).Name).AddComponent<T>();
+            return _instance;
+        }
     }
 }

@@ -5,22 +5,11 @@ using UnityEngine;
 /// <summary>
 /// Steps the action loops of objects that are not updated themselves, each frame.
 /// </summary>
-public class UpdateHandler : MonoBehaviour
+public class UpdateHandler : MonoBehaviourSingleton<UpdateHandler>
 {
-    static UpdateHandler _instance;
     readonly Dictionary<int, ActionLoop> _loops = new Dictionary<int, ActionLoop>();
 
     public event Action OnUpdate;
-
-    public static UpdateHandler instance
-    {
-        get
-        {
-            if (!_instance)
-                _instance = new GameObject("UpdateHandler").AddComponent<UpdateHandler>();
-            return _instance;
-        }
-    }
 
     public void AddActionLooper(int id, ActionLoop loop)
     {
