@@ -110,7 +110,8 @@ namespace com.seltalio.inapppurchase
 		{
 			if (!canMakePurchases())
 				return false;
-			var restored = Owned().Where(p => productIds.Split(';').Contains(p.productId)).ToList();
+			var ids = productIds.Split(';');
+			var restored = Owned().Where(p => ids.Contains(p.productId)).ToList();
 			foreach (var purchase in restored)
 				Send("PurchaseRestored", purchase.json);
 			Send("RestoreFinished", string.Join(";", restored.Select(p => p.productId)));
