@@ -105,6 +105,7 @@ public static class Journey
 		SmartSocialManager.Instance.GetAccountManager().medals = 420;
 		Console.WriteLine("> Show(2, 1, callback, OFF_WITH_OK) with 420 medals");
 		journey.Show(2, 1, () => Console.WriteLine("callback()"), JourneyContent.JourneyRoadAdapter.CelebrationMode.OFF_WITH_OK);
+		Program.Frames(40);
 		var scroll = Part<ScrollView>(journey, "roadTileScrollview");
 		Console.WriteLine("  scrolled " + scroll.scrollPosition + " px to row " + scroll.selectedRow);
 		foreach (var item in UnityEngine.Object.FindObjectsOfType<JourneyItem>())
@@ -115,7 +116,7 @@ public static class Journey
 		PrintCelebration(journey);
 
 		SmartSocialManager.Instance.GetAccountManager().medals = 520;
-		Console.WriteLine("> Show(0, 0, callback, ON) with 520 medals");
+		Console.WriteLine("> Show(0, 0, callback, ON) with 520 medals (the Coin Pile image is missing: the game logs an error and goes on)");
 		journey.Show(0, 0, () => Console.WriteLine("callback()"), JourneyContent.JourneyRoadAdapter.CelebrationMode.ON);
 		Console.WriteLine("  scrolled " + scroll.scrollPosition + " px to row " + scroll.selectedRow + "; coin rewards "
 			+ Array.FindAll(UnityEngine.Object.FindObjectsOfType<CoinJourneyItem>(), c => c.name == "CoinReward" && c.gameObject.activeSelf).Length + " shown");

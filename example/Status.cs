@@ -38,7 +38,6 @@ public static class Status
 	public static StatusBar BuildStatusBar()
 	{
 		var store = Store.BuildStore();
-		store.Init();
 		new GameObject("UI").AddComponent<newUIController>();
 		var bar = Build<StatusBar>("StatusBar");
 		Scene.FillBlanks(Part<RankProgressSmall>(bar, "rankProgressSmall"));
@@ -114,7 +113,7 @@ public static class Status
 		var receipt = new ReceiptData("st-coins-500", "champs.coins.500", purchase, Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(purchase)), "skip-token", 500);
 		missions.Show(new List<ActiveMission> { Mission(1, "Win a fight", false, receipt), Mission(2, "Block ten hits", false), Mission(3, "Land a super move", false) });
 		missions.HideSkipButtons(true);
-		Console.WriteLine("> the player taps the skip button of \"Win a fight\" (its receipt was never paid)");
+		Console.WriteLine("> the player taps the skip button of \"Win a fight\" (its receipt was never paid: the game logs the server's refusal as an error)");
 		missions.transform.Find("listContainer/Mission1/skipButton").gameObject.SendMessage("OnClick", null);
 		Program.FramesUntil(() => missions.transform.Find("listContainer/Mission1/skipButton").gameObject.activeSelf);
 		Console.WriteLine("  OnPaymentFailed: skip buttons " + (missions.transform.Find("listContainer/Mission1/skipButton").gameObject.activeSelf ? "back" : "hidden")
@@ -224,10 +223,10 @@ public static class Status
 		Console.WriteLine("> Show(Hyun, Fire)");
 		unlock.Show(new CharacterData { characterNameTerm = "character_hyun", color = CharacterColor.Fire });
 		Program.Frames(10);
-		Console.WriteLine("  name \"" + Part<UILabel>(unlock, "characterNameLabel").text + "\", icons spawned: "
-			+ string.Join(", ", UnityEngine.Object.FindObjectsOfType<SuperMove>().Where(s => s.transform.parent == null).Select(s => s.name)));
+		Func<string> icons = () => string.Join(", ", unlock.transform.Find("IconHolder").GetComponentsInChildren<SuperMove>(true).Select(s => s.name));
+		Console.WriteLine("  name \"" + Part<UILabel>(unlock, "characterNameLabel").text + "\", icons in the pop-up: " + icons());
 		Console.WriteLine("> Close()");
 		unlock.Close();
-		Console.WriteLine("  pop-up " + (unlock.gameObject.activeSelf ? "open" : "closed"));
+		Console.WriteLine("  pop-up " + (unlock.gameObject.activeSelf ? "open" : "closed") + ", icons in the pop-up: " + (icons() == "" ? "none" : icons()));
 	}
 }

@@ -13,7 +13,8 @@ public static class Store
 		screens["frame"] = Frame;
 	}
 
-	/// <summary>The store screen as the scene holds it: the row prefab, the frame with its background, the error screen.</summary>
+	/// <summary>The store screen as the scene holds it: the row prefab, the frame with its background, the error screen.
+	/// The UI root runs Init once the store is active, before the store's own OnEnable.</summary>
 	public static CurrencyStore BuildStore()
 	{
 		Server.BuildDialogs();
@@ -41,7 +42,10 @@ public static class Store
 		prefab.SetActive(false);
 		Scene.FillBlanks(prefab.AddComponent<CurrencyIncomeItem>());
 		Scene.Set(list, "_currencyIncomeItemPrefab", prefab);
+		store.enabled = false;
 		root.SetActive(true);
+		store.Init();
+		store.enabled = true;
 		return store;
 	}
 
@@ -57,10 +61,8 @@ public static class Store
 	static void StoreScreen()
 	{
 		GameServer.Start();
-		Console.WriteLine("> the scene loads the store screen (its OnEnable runs before Init has found the frame; Unity logs the error and goes on)");
+		Console.WriteLine("> the scene loads the store screen; the UI root runs Init()");
 		var store = BuildStore();
-		Console.WriteLine("> Init()");
-		store.Init();
 		PrintStore(store);
 		Program.FramesUntil(() => !store.transform.Find("_spinnerHolder").gameObject.activeSelf);
 		Console.WriteLine("> the catalogue and the store's prices arrive");

@@ -32,7 +32,7 @@ public class FightEffectsTests
 		energy.Hide();
 		Assert.False(energy.gameObject.activeSelf);
 
-		var hpBar = Program.Build<HpBar>("HpBar");
+		var hpBar = Program.Build<HpBar>("HpBar", h => Program.Part<UIWidget>(h, "MaxHpWidget").width = 300);
 		hpBar.Init();
 		Assert.False(hpBar.gameObject.activeSelf);
 		hpBar.StartHp(true);
@@ -42,7 +42,7 @@ public class FightEffectsTests
 		var red = hpBar.transform.Find("hp_redbar").GetComponent<UISprite>();
 		Assert.InRange(hp.fillAmount, 0.01f, 0.59f);
 		Program.Frames(60);
-		Assert.Equal((0.6f, 0.6f), (hp.fillAmount, red.fillAmount));
+		Assert.Equal((0.6f, 0.6f, 180, 180), (hp.fillAmount, red.fillAmount, hp.width, red.width));
 	}
 
 	[Fact]
@@ -103,11 +103,12 @@ public class FightEffectsTests
 public class RoundAndTutorialTests
 {
 	[Theory]
-	[InlineData(60, 0)]
-	[InlineData(120, 3)]
-	public void DefensesCoverTheOpponentsDamageBeyondTheCounters(int opponentDamage, int defenses)
+	[InlineData(20, 10, 60, 0)]
+	[InlineData(20, 10, 120, 3)]
+	[InlineData(150, 100, 4, 4)]
+	public void DefensesCoverTheOpponentsDamageBeyondTheCounters(int defense, int counter, int opponentDamage, int defenses)
 	{
-		var fighter = new CharacterInRound(new CharacterInformation(100, 30, 20, 10, 50), 2, 7);
+		var fighter = new CharacterInRound(new CharacterInformation(100, 30, defense, counter, 50), 2, 7);
 		Assert.Equal((30, 50), (fighter.totalDamage, fighter.superMoveDmg));
 		fighter.SetDefenses(opponentDamage);
 		Assert.Equal(defenses, fighter.defensesCount);

@@ -16,6 +16,7 @@ public class JourneyTests
 			Program.Part<UILabel>(journey, "valueLabel").text, material.GetTexture("_MainTex").name));
 		Assert.Equal(0f, material.GetColor("_TintColor").r);
 		Assert.False(Program.Part<Collider>(journey, "blocker").gameObject.activeSelf);
+		Program.Frames(40);
 		var items = new List<string>();
 		foreach (var item in Object.FindObjectsOfType<BeltJourneyItem>())
 			if (item.transform.parent == null)
@@ -35,6 +36,23 @@ public class JourneyTests
 		Assert.False(called);
 		PlayerLoop.RunFrame(0.03f, 0);
 		Assert.True(called);
+	}
+
+	[Fact]
+	public void FighterOnTheLeftFacesTheRoadOnceLoaded()
+	{
+		var chest = RankManager.Instance.Ranks[1].chest;
+		chest.characterIDs[0] = RewardChestData.CharacterID.JIN;
+		try {
+			var journey = Journey.BuildJourney();
+			journey.Init();
+			journey.Show(0, 0, null, JourneyContent.JourneyRoadAdapter.CelebrationMode.OFF);
+		} finally {
+			chest.characterIDs[0] = RewardChestData.CharacterID.HYUN;
+		}
+		Program.Frames(1);
+		var model = Assert.Single(Object.FindObjectsOfType<CharacterLoader.AllFightersObject>(), m => m.name == "JIN model");
+		Assert.Equal(180f, model.transform.localEulerAngles.y, 3);
 	}
 
 	[Fact]
@@ -72,6 +90,9 @@ public class JourneyTests
 		from.MoveItem(to, () => arrived = Time.time);
 		Program.FramesUntil(() => arrived >= 0f);
 		Assert.InRange(arrived - start, 2f, 2.2f);
+		picture.transform.localPosition = new Vector3(0f, 1f, 0f); // centred on the camera, the item keeps its children's offsets
+		var offset = picture.transform.position - from.pivotItem.transform.position;
+		Assert.Equal(1f, offset.x * offset.x + offset.y * offset.y + offset.z * offset.z, 3);
 		bool pressed = false;
 		from.pivotItem.PlayPressed(() => pressed = true);
 		Program.Frames(10);

@@ -54,7 +54,6 @@ public class HttpAdapterTests
 	[InlineData("{\"header\":{\"status\":\"error\",\"error\":{\"id\":-1,\"code\":42}}}", "Failure 0")]
 	[InlineData("{\"header\":{\"status\":\"error\",\"http_status\":400,\"error\":{\"id\":3}}}", "OldVersion")]
 	[InlineData("{\"header\":{\"status\":\"error\",\"http_status\":403,\"error\":{\"id\":3}}}", "UpdateTheApp")]
-	[InlineData("{\"header\":{\"status\":\"error\",\"http_status\":500,\"error\":{\"id\":3}}}", "Failure message")]
 	[InlineData(null, "Failure")]
 	[InlineData("null", "Failure")]
 	[InlineData("Service Unavailable", "Failure")]
@@ -63,6 +62,13 @@ public class HttpAdapterTests
 	{
 		string text;
 		Assert.Equal(outcome, Outcome(Reply(reply, out text)));
+	}
+
+	[Fact]
+	public void ErrorWithAnotherHttpStatusTellsTheServersError()
+	{
+		string text;
+		Assert.Equal("status:3 error message:\"Bad gateway\" http inside call:", Reply("{\"header\":{\"status\":\"error\",\"http_status\":502,\"error\":{\"id\":3,\"message\":\"Bad gateway\"}}}", out text).message);
 	}
 
 	[Fact]

@@ -35,7 +35,10 @@ public class StatusBarTests
 		Tap("journeyBtn.buttonGameObject");
 		Assert.Equal(("tab_active", "tab_inactive"), (Program.Part<UISprite>(bar, "journeyBtn.buttonSprite").spriteName, Program.Part<UISprite>(bar, "missionsBtn.buttonSprite").spriteName));
 		Assert.Equal((Style)1, Program.Part<UILabel>(bar, "journeyBtn.buttonLabel").Style);
-		Tap("showHideBtn");
+		bool closed = false;
+		bar.ShowHideStatusBarContent(() => closed = true);
+		Program.Frames(15);
+		Assert.True(closed);
 		Assert.Equal(SlideInSlideOut.State.Off, content.currentState);
 		bar.ShowProfileIconGlint(true);
 		Assert.True(bar.transform.Find("showHideBtn/Glint").gameObject.activeSelf);
@@ -52,6 +55,13 @@ public class StatusBarTests
 		Assert.True(done);
 		Assert.Equal(300, Missions.resultPayout);
 		Assert.False(Missions.MissionProgressInProgress);
+
+		Missions.MissionProgressInProgress = true;
+		Missions.activemission = Status.Mission(2, "Block", false);
+		done = false;
+		bar.ShowAndAnimateResultIfAny(true, () => done = true);
+		Assert.True(Program.FramesUntil(() => done));
+		Assert.Equal(200, Missions.resultPayout);
 	}
 
 	[Fact]
@@ -62,7 +72,7 @@ public class StatusBarTests
 		try {
 			var paid = new ReceiptData("st-coins-500", "champs.coins.500", receipt, receiptBase64, token, 500);
 			var unpaid = new ReceiptData("st-coins-500", "champs.coins.500", receipt, receiptBase64, "claimed-token", 500);
-			Missions.Show(new List<ActiveMission> { Status.Mission(1, "Win a fight", false, unpaid), Status.Mission(2, "Block", false, paid), Status.Mission(3, "Super", false) });
+			Missions.Show(new List<ActiveMission> { Status.Mission(1, "Win a fight", false, unpaid), Status.Mission(2, "Block", false, paid), Status.Mission(3, "Super", false), Status.Mission(4, "Streak", false) });
 			var skip = Missions.transform.Find("listContainer/Mission1/skipButton").gameObject;
 			Missions.HideSkipButtons(true);
 			skip.SendMessage("OnClick", null);
@@ -73,6 +83,7 @@ public class StatusBarTests
 			Assert.True(Program.FramesUntil(() => ui.toasts.Count > 0));
 			Assert.Equal(Localization.Get("PurchaseDone_Text"), ui.toasts[0].text);
 			Assert.Contains(Analytics.LoggedEvents, e => e.StartsWith("ValidatedReceipt SKIP_CARROT SENT_BY_AUTO,FROM_BACKUP"));
+			Assert.Equal(4, Missions.GetComponentsInChildren<MissionsProgressItem>().Length);
 		} finally {
 			store.FinishPurchase("champs.coins.500", receipt);
 			PlayerLoop.RunFrame(0.1f);
@@ -86,10 +97,12 @@ public class MissionScreensTests
 	public void MissionsListShowsEveryMissionAndSlidesInNewOnes()
 	{
 		var missions = Status.BuildMissions();
+		missions.transform.Find("listContainer/Mission1").localRotation = Quaternion.Euler(0f, 0f, 5f);
 		var list = new List<ActiveMission> { Status.Mission(1, "Ended", true), Status.Mission(2, "Block", false), Status.Mission(3, "Super", false), Status.Mission(4, "Streak", false) };
 		missions.Show(list);
 		var rows = missions.GetComponentsInChildren<MissionsProgressItem>();
 		Assert.Equal(new[] { "Ended", "Block", "Super", "Streak" }, rows.Select(r => r.mission.title));
+		Assert.Equal(5f, rows[3].transform.localEulerAngles.z, 3);
 		missions.HideSkipButtons(false);
 		Assert.Equal(new[] { false, true, true, true }, rows.Select(r => r.skipButton.activeSelf));
 		missions.HideSkipButtons(true);
@@ -140,10 +153,13 @@ public class MissionScreensTests
 	public void UnlockPopUpShowsTheCharactersNameAndIconThenCloses()
 	{
 		var unlock = Status.BuildUnlock();
-		unlock.Show(new CharacterData { characterNameTerm = "character_rika", color = CharacterColor.Shadow });
+		unlock.Show(new CharacterData { characterNameTerm = "character_rika", color = CharacterColor.Earth });
 		Assert.Equal("Rika", Program.Part<UILabel>(unlock, "characterNameLabel").text);
-		Assert.Contains(Object.FindObjectsOfType<ScissorsCharacter>(), icon => icon.transform.parent == null && icon.gameObject.activeSelf);
+		var icon = Assert.Single(unlock.transform.Find("IconHolder").GetComponentsInChildren<SuperMove>(true));
+		Assert.True(icon.GetComponent<RockCharacter>());
+		Assert.DoesNotContain(Object.FindObjectsOfType<RockCharacter>(), rock => rock.transform.parent == null && rock.gameObject.activeSelf);
 		unlock.Close();
 		Assert.False(unlock.gameObject.activeSelf);
+		Assert.False(icon.gameObject.activeSelf);
 	}
 }

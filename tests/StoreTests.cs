@@ -1,4 +1,5 @@
 using System;
+using System.Text.Json;
 using com.seltalio.inapppurchase;
 using UnityEngine;
 using Xunit;
@@ -11,7 +12,6 @@ public class StoreTests
 	{
 		GameServer.Start();
 		store = Store.BuildStore();
-		store.Init();
 		Assert.True(Spinner.activeSelf);
 		Assert.True(Program.FramesUntil(() => !Spinner.activeSelf));
 		store.Show();
@@ -25,11 +25,13 @@ public class StoreTests
 	}
 
 	/// <summary>Taps the row's button with the store answering so, dismisses the alert and gives its message, or null.</summary>
-	static string Buy(CurrencyStore store, string row, AndroidPurchaseBridge.Answer answer)
+	static string Buy(CurrencyStore store, string row, AndroidPurchaseBridge.Answer answer, Action afterTap = null)
 	{
 		AndroidPurchaseBridge.AnswerPurchasesWith(answer);
 		try {
 			Row(store, row).Find("_actionButtonGameObject").gameObject.SendMessage("OnClick", null);
+			if (afterTap != null)
+				afterTap();
 			if (!Program.FramesUntil(() => GameObject.Find("AlertModal") != null))
 				return null;
 		} finally {
@@ -47,6 +49,7 @@ public class StoreTests
 		Assert.Equal(("1,200 coins for the shop", "1200", "$1.99"), (Program.Part<UILabel>(row, "_descriptionLabel").text,
 			Program.Part<UILabel>(row, "_coinLabel").text, Program.Part<UILabel>(row, "_priceLabel").text));
 		Assert.False(Row(store, "CurrencyIncomeItem(Clone)").gameObject.activeSelf);
+		Assert.Equal(43 + Screen.width / 2, Program.Part<UIWidget>(store, "Frame").width);
 
 		GameServer.Stop();
 		try {
@@ -78,6 +81,20 @@ public class StoreTests
 	}
 
 	[Fact]
+	public void ReceiptThatTheServerRefusedDoesNotHoldUpTheNextPurchase()
+	{
+		string receipt, receiptBase64, token;
+		TestScene.PaidPurchase("champs.coins.500", out receipt, out receiptBase64, out token).FinishPurchase("champs.coins.500", receipt);
+		int lastOrder = int.Parse(JsonDocument.Parse(receipt).RootElement.GetProperty("orderId").GetString().Substring("GPA.".Length));
+		var storeAfter = Store.BuildStore(); // the store above took over the billing plug-in's messages
+		Assert.True(Program.FramesUntil(() => !storeAfter.transform.Find("_spinnerHolder").gameObject.activeSelf));
+		storeAfter.Show();
+		Assert.Equal(StaticManager.GetString("error_verifying_receipts"), Buy(storeAfter, "Pouch of coins", AndroidPurchaseBridge.Answer.Paid,
+			() => AndroidPurchaseBridge.Refund("GPA." + (lastOrder + 1).ToString("0000"))));
+		Assert.StartsWith(StaticManager.GetString("thank_you_for_purchasing"), Buy(storeAfter, "Sack of coins", AndroidPurchaseBridge.Answer.Paid));
+	}
+
+	[Fact]
 	public void FailedValidationIsReportedAndLeavesThePurchase()
 	{
 		BCConfig.Instance.offlineShopBackend = true;
@@ -87,7 +104,6 @@ public class StoreTests
 		} finally {
 			BCConfig.Instance.offlineShopBackend = false;
 		}
-		offlineStore.Init();
 		Assert.True(Program.FramesUntil(() => !offlineStore.transform.Find("_spinnerHolder").gameObject.activeSelf));
 		offlineStore.Show();
 		Assert.Equal(StaticManager.GetString("error_verifying_receipts"), Buy(offlineStore, "Sack of coins", AndroidPurchaseBridge.Answer.Paid));

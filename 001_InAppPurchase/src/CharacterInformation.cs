@@ -18,9 +18,9 @@ public class CharacterInformation
     public int Counter { get; private set; }
     public int SuperMove { get; private set; }
 
-    /// <summary>The damage that so many points of a blow deal: the points, and at least 1.</summary>
+    /// <summary>The damage that so many points of a blow deal: the points.</summary>
     public int Damage(int points)
     {
-        return points < 1 ? 1 : points;
+        return points;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -32,8 +33,15 @@ public class CharacterLoader
         }
     }
 
+    /// <summary>Calls back on the next frame, as a load would.</summary>
     public void Load(LoadMode mode, BasicLoadOptions options)
     {
+        CoroutineManager.Instance.StartCoroutine(LoadNextFrame(options));
+    }
+
+    IEnumerator LoadNextFrame(BasicLoadOptions options)
+    {
+        yield return null;
         AllFightersObject fighter = new GameObject(options.fighterId + " model").AddComponent<AllFightersObject>();
         fighter.transform.localScale = new Vector3(options.mirrored ? -1f : 1f, 1f, 1f);
         options.callback(fighter);

@@ -39,6 +39,7 @@ public class HpBar : UIModule
 
 		public void StartHp(bool isUser)
 		{
+				targetHp = MaxHpWidget.width;
 				this.gameObject.SetActive(true);
 		}
 

@@ -541,6 +541,7 @@ public partial class JourneyContent : UIModule
 										CoroutineManager.Instance.StartCoroutine(WaitForDismissTap(close));
 								}
 						}));
+						celebrationtextTweenAlpha.PlayForward();
 				}
 		}
 

@@ -106,7 +106,7 @@ public partial class MissionsProgress : UIModule
 	{
 		if (_shownMissions != null)
 		{
-			Show(_shownMissions);
+			ShowMissionsInRows(_shownMissions);
 		}
 	}
 

@@ -122,11 +122,11 @@ public class ShopManager : MonoBehaviour
         }
     }
 
-    /// <summary>A reply from the server is read for its code; a failure to reach it leaves the receipt unvalidated.</summary>
+    /// <summary>A reply from the server (a result, or an error code) settles the receipt; a failure to reach it leaves the receipt unvalidated.</summary>
     void OnReceiptValidated(ReceiptData receipt, string response, DownloadResult result)
     {
         DownloadResult validation = result == DownloadResult.Success ? new DownloadResult(response, Headers.JsonHeaders, JSON.Parse(response)["result"].AsInt, false, receipt) : result;
-        if (validation.result != -1)
+        if (validation.result != -1 || validation.errorCode != null)
             _unvalidatedReceipts.Remove(receipt);
         if (validation.result == 0)
             _validatedReceipt = receipt;

@@ -60,9 +60,10 @@ public class SlideInSlideOut : MonoBehaviour
         gameObject.SetActive(state != Tweener.InternalState.Ended);
     }
 
+    /// <summary>Every callback set before the slide ends runs once when it ends.</summary>
     public void SetTweeningFinishedCallback(Action callback)
     {
-        _tweeningFinished = callback;
+        _tweeningFinished += callback;
     }
 
     public void SlideIn()
@@ -111,8 +112,10 @@ public class SlideInSlideOut : MonoBehaviour
         if (_factor == (slidingIn ? 1f : 0f))
         {
             Change(slidingIn ? Tweener.InternalState.Started : Tweener.InternalState.Ended);
-            if (_tweeningFinished != null)
-                _tweeningFinished();
+            Action finished = _tweeningFinished;
+            _tweeningFinished = null;
+            if (finished != null)
+                finished();
         }
     }
 

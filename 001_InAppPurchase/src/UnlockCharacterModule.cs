@@ -15,6 +15,7 @@ public class UnlockCharacterModule : UIGlobalModule
     [SerializeField] private SlideInSlideOutUI slideInSlideOutUi;
 
     private AbstractPool<SuperMove> iconPool;
+    private SuperMove shownIcon;
 
     public override void Init()
     {
@@ -39,11 +40,13 @@ public class UnlockCharacterModule : UIGlobalModule
 
         characterNameLabel.text = Localization.Get(characterdata.characterNameTerm);
 
-        SuperMove spawned = iconPool.Spawn(typeof(RockCharacter));
+        SuperMove spawned = null;
 
         if (characterdata.color == CharacterColor.Earth) spawned = iconPool.Spawn(typeof(RockCharacter));
         if (characterdata.color == CharacterColor.Fire) spawned = iconPool.Spawn(typeof(PaperCharacter));
         if (characterdata.color == CharacterColor.Shadow) spawned = iconPool.Spawn(typeof(ScissorsCharacter));
+        spawned.transform.SetParent(IconHolder.transform);
+        shownIcon = spawned;
     }
 
     public void Open(System.Action done = null)
@@ -53,6 +56,9 @@ public class UnlockCharacterModule : UIGlobalModule
     public void Close(System.Action done = null)
     {
         gameObject.SetActive(false);
+        if (shownIcon != null)
+            iconPool.Recycle(shownIcon);
+        shownIcon = null;
         if (done != null)
             done();
     }

@@ -66,6 +66,12 @@ namespace Seltalio.HTTP.SimpleJSON
 			}
 		}
 
+		/// <summary>The node's JSON text; empty for a missing node.</summary>
+		public override string ToString()
+		{
+			return _element.ValueKind == JsonValueKind.Undefined ? "" : _element.GetRawText();
+		}
+
 		public static implicit operator string(JSONNode node)
 		{
 			if (node == null || node.IsNull)

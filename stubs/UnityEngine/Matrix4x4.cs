@@ -38,27 +38,33 @@ namespace UnityEngine
 				m[2, 0] * p.x + m[2, 1] * p.y + m[2, 2] * p.z + m[2, 3]);
 		}
 
-		/// <summary>The rotation part, from the columns with their scale taken out.</summary>
+		/// <summary>The rotation part, from the columns with their scale taken out, of unit length.</summary>
 		public Quaternion rotation
 		{
 			get {
-				Vector3 x = Column(0), y = Column(1), z = Column(2);
-				float m00 = x.x, m11 = y.y, m22 = z.z, trace = m00 + m11 + m22;
-				if (trace > 0f) {
-					float s = (float)System.Math.Sqrt(trace + 1f) * 2f;
-					return new Quaternion((y.z - z.y) / s, (z.x - x.z) / s, (x.y - y.x) / s, s / 4f);
-				}
-				if (m00 > m11 && m00 > m22) {
-					float s = (float)System.Math.Sqrt(1f + m00 - m11 - m22) * 2f;
-					return new Quaternion(s / 4f, (y.x + x.y) / s, (z.x + x.z) / s, (y.z - z.y) / s);
-				}
-				if (m11 > m22) {
-					float s = (float)System.Math.Sqrt(1f + m11 - m00 - m22) * 2f;
-					return new Quaternion((y.x + x.y) / s, s / 4f, (z.y + y.z) / s, (z.x - x.z) / s);
-				}
-				float t = (float)System.Math.Sqrt(1f + m22 - m00 - m11) * 2f;
-				return new Quaternion((z.x + x.z) / t, (z.y + y.z) / t, t / 4f, (x.y - y.x) / t);
+				Quaternion q = Rotation(Column(0), Column(1), Column(2));
+				float length = (float)System.Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+				return new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
 			}
+		}
+
+		static Quaternion Rotation(Vector3 x, Vector3 y, Vector3 z)
+		{
+			float m00 = x.x, m11 = y.y, m22 = z.z, trace = m00 + m11 + m22;
+			if (trace > 0f) {
+				float s = (float)System.Math.Sqrt(trace + 1f) * 2f;
+				return new Quaternion((y.z - z.y) / s, (z.x - x.z) / s, (x.y - y.x) / s, s / 4f);
+			}
+			if (m00 > m11 && m00 > m22) {
+				float s = (float)System.Math.Sqrt(1f + m00 - m11 - m22) * 2f;
+				return new Quaternion(s / 4f, (y.x + x.y) / s, (z.x + x.z) / s, (y.z - z.y) / s);
+			}
+			if (m11 > m22) {
+				float s = (float)System.Math.Sqrt(1f + m11 - m00 - m22) * 2f;
+				return new Quaternion((y.x + x.y) / s, s / 4f, (z.y + y.z) / s, (z.x - x.z) / s);
+			}
+			float t = (float)System.Math.Sqrt(1f + m22 - m00 - m11) * 2f;
+			return new Quaternion((z.x + x.z) / t, (z.y + y.z) / t, t / 4f, (x.y - y.x) / t);
 		}
 
 		Vector3 Column(int column)

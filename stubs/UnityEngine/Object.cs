@@ -90,6 +90,7 @@ namespace UnityEngine
 				clone.transform.SetParent(parent);
 			}
 			clone.transform.localPosition = source.transform.localPosition;
+			clone.transform.localRotation = source.transform.localRotation;
 			clone.transform.localScale = source.transform.localScale;
 			map[source] = clone;
 			map[source.transform] = clone.transform;
