@@ -92,9 +92,10 @@ public static class Store
 		PrintStore(store);
 	}
 
-	/// <summary>The coin counter as the scene holds it, its button taking taps through a collider.</summary>
+	/// <summary>The coin counter as the scene holds it, its button taking taps through a collider, and the scene's label pool.</summary>
 	public static Currency BuildCoins()
 	{
+		new GameObject("ClearPool").AddComponent<ClearPool>();
 		return Build<Currency>("Currency", coins => {
 			coins.transform.Find("button").gameObject.AddComponent<Collider>();
 			Part<UILabel>(coins, "currencyLabel").width = 140;

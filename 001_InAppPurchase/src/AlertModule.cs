@@ -2,13 +2,11 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A modal alert, the scene object named "AlertModal": it shows a title and a message until the player dismisses it.
+/// A modal alert, the scene object named "AlertModal": it shows a message until the player dismisses it.
 /// </summary>
 public class AlertModule : MonoBehaviour
 {
-    public string title { get; private set; }
     public string message { get; private set; }
-    public string button { get; private set; }
     public Action onHide { get; set; }
 
     public static AlertModule CreateAlertModal(string title, string message, AlertOptions options)
@@ -20,9 +18,7 @@ public class AlertModule : MonoBehaviour
     public static AlertModule CreateAlertModal(string title, string message, string button)
     {
         AlertModule alert = new GameObject("AlertModal").AddComponent<AlertModule>();
-        alert.title = title;
         alert.message = message;
-        alert.button = button;
         return alert;
     }
 

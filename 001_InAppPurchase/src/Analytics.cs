@@ -37,12 +37,17 @@ public class Analytics
         }
     }
 
-    public static Analytics Instance { get; } = new Analytics();
+    static Analytics _instance;
+
+    public static Analytics Instance
+    {
+        get { return _instance ?? (_instance = new Analytics()); }
+    }
 
     /// <summary>A receipt of the store's that the game has not yet matched to a purchase.</summary>
     public static Receipt LastUnknownReceipt { get; set; }
 
-    public static List<string> LoggedEvents { get; } = new List<string>();
+    public static readonly List<string> LoggedEvents = new List<string>();
 
     static void Log(string analyticsEvent)
     {

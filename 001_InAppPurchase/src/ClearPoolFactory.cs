@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Gives the one pool of each item type on each layer. Its templates are the children of the scene's TPool object
-/// on that layer (a holder is made when the scene has none).
+/// on that layer.
 /// </summary>
 public static class ClearPoolFactory
 {
@@ -15,13 +15,9 @@ public static class ClearPoolFactory
     {
         object pool;
         string key = typeof(T).Name + layer;
-        if (!_pools.TryGetValue(key, out pool) || !((Pool<T>)pool).Alive)
+        if (!_pools.TryGetValue(key, out pool))
         {
-            TPool holder = UnityEngine.Object.FindObjectsOfType<TPool>().FirstOrDefault(h => h.gameObject.layer == layer);
-            if (holder == null)
-            {
-                holder = new GameObject(typeof(T).Name + " pool") { layer = layer }.AddComponent<TPool>();
-            }
+            TPool holder = UnityEngine.Object.FindObjectsOfType<TPool>().First(h => h.gameObject.layer == layer);
             _pools[key] = pool = new Pool<T>(holder.transform);
         }
         return (AbstractPool<T>)pool;
@@ -38,11 +34,6 @@ public static class ClearPoolFactory
                 if (template != null)
                     templates.Add(template);
             }
-        }
-
-        public bool Alive
-        {
-            get { return holder; }
         }
     }
 }

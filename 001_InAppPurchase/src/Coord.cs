@@ -12,7 +12,7 @@ public class Coord
         _signs = signs;
     }
 
-    public static Coord WP8 { get; } = new Coord(new Vector3(1f, 1f, 1f));
+    public static readonly Coord WP8 = new Coord(new Vector3(1f, 1f, 1f));
 
     /// <summary>A rotation by two angles about the axes other than the one given (0 x, 1 y, 2 z), in the convention.</summary>
     public static Quaternion Point3(Coord coord, int axis, float first, float second)

@@ -51,7 +51,6 @@ public class DownloadResult
             this.data.minute = reply["data"]["minute"].AsInt;
             this.data.second = reply["data"]["second"].AsInt;
         }
-        this.Text = text;
         this.result = result;
         this.receipt = receipt;
     }
@@ -67,6 +66,5 @@ public class DownloadResult
     public StringID stringIdBody { get; private set; }
     public StringID stringIdHeader { get; private set; }
     public StringID stringIdConfirm { get; private set; }
-    public string Text { get; private set; }
     public ReceiptData receipt { get; private set; }
 }

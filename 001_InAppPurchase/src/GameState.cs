@@ -14,7 +14,12 @@ public class GameState
         ShowMatchInfo
     }
 
-    public static GameState Local { get; } = new GameState();
+    static GameState _instance;
+
+    public static GameState Local
+    {
+        get { return _instance ?? (_instance = new GameState()); }
+    }
 
     public List<GameScreen> screenStack = new List<GameScreen>();
 

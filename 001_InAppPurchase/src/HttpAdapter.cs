@@ -126,7 +126,10 @@ public static class HttpAdapter
 
             string status = node[Server.HEADER][Server.status];
             int httpStatus = node[Server.HEADER][Server.HTTP_STATUS].AsInt == 0 ? 200 : node[Server.HEADER][Server.HTTP_STATUS].AsInt;
-            if (result != DownloadResult.Success) result.httpStatus = httpStatus;
+            if (result != DownloadResult.Success)
+            {
+                result.httpStatus = httpStatus;
+            }
 
             switch (status)
             {

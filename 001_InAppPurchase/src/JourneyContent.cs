@@ -134,14 +134,10 @@ public partial class JourneyContent : UIModule
 				private List<JourneyRoad> roadclass = new List<JourneyRoad>();
 				private int numberofNotTakenItems;
 
-				// A road with a fighter, an accessory or a belt to pop takes a tile of the second kind
+				// The road's tile: the first list's at that index, as Measure sizes the rows
 				private GameObject GetRoadPrefab(RankData.RewardType reward, int tileIndex)
 				{
-						if (tileIndex == Road_Start_Prefab) {
-								return startRoadPrefab;
-						}
-						List<GameObject> tiles = reward.charRewards.Count > 0 || reward.title != null ? roadTilesPrefabs2 : roadTilesPrefabs1;
-						return tiles[tileIndex % tiles.Count];
+						return roadTilesPrefabs1[tileIndex];
 				}
 
 				// The coin rewards flow out on a row that gives coins; -1 takes them away

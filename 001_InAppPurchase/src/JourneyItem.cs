@@ -195,13 +195,11 @@ public class JourneyItem : MonoBehaviour
 			return mAnimation.IsPlaying(clipName);
 		}, delegate
 		{
+			if (callback != null)
 			{
-				if (callback != null)
-				{
-					callback();
-				}
-				UpdateHandler.instance.RemoveActionLooper(GetInstanceID());
+				callback();
 			}
+			UpdateHandler.instance.RemoveActionLooper(GetInstanceID());
 		});
 		actionLoop.loop = false;
 		UpdateHandler.instance.AddActionLooper(GetInstanceID(), actionLoop);

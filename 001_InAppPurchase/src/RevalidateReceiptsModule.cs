@@ -15,7 +15,7 @@ public static class RevalidateReceiptsModule
         }
     }
 
-    public static ReceiptStore ReceiptData { get; } = new ReceiptStore();
+    public static readonly ReceiptStore ReceiptData = new ReceiptStore();
 
     /// <summary>Sends the backed-up receipts to the server again; those it answers for leave the backup.</summary>
     public static void ValidateBackup(bool force)

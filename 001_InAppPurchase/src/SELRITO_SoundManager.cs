@@ -11,7 +11,12 @@ public class SELRITO_SoundManager
         music
     }
 
-    public static SELRITO_SoundManager Instance { get; } = new SELRITO_SoundManager();
+    static SELRITO_SoundManager _instance;
+
+    public static SELRITO_SoundManager Instance
+    {
+        get { return _instance ?? (_instance = new SELRITO_SoundManager()); }
+    }
 
     public string lastPlayed { get; private set; }
 

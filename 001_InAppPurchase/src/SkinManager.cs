@@ -5,7 +5,12 @@ using UnityEngine;
 /// </summary>
 public class SkinManager
 {
-    public static SkinManager instance { get; } = new SkinManager();
+    static SkinManager _instance;
+
+    public static SkinManager instance
+    {
+        get { return _instance ?? (_instance = new SkinManager()); }
+    }
 
     GameObject _levelUpEffect;
 

@@ -24,7 +24,13 @@ public class SlideInSlideOut : MonoBehaviour
 
     public event Action<Tweener.InternalState> OnStateChanged;
 
-    public Tweener.InternalState InternalState { get; private set; } = Tweener.InternalState.Ended;
+    Tweener.InternalState _internalState = Tweener.InternalState.Ended;
+
+    public Tweener.InternalState InternalState
+    {
+        get { return _internalState; }
+        private set { _internalState = value; }
+    }
 
     public State currentState
     {

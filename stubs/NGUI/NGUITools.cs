@@ -30,17 +30,12 @@ public static class NGUITools
 		go.SetActive(state);
 	}
 
-	/// <summary>A new widget child of the object, drawn above its other widgets.</summary>
+	/// <summary>A new widget child of the object.</summary>
 	public static UIWidget AddWidget(GameObject go)
 	{
-		int depth = 0;
-		foreach (var widget in go.GetComponentsInChildren<UIWidget>(true))
-			depth = Mathf.Max(depth, widget.depth + 1);
 		var child = new GameObject("Widget");
 		child.transform.SetParent(go.transform);
 		child.layer = go.layer;
-		var added = child.AddComponent<UIWidget>();
-		added.depth = depth;
-		return added;
+		return child.AddComponent<UIWidget>();
 	}
 }

@@ -40,10 +40,7 @@ public abstract class UITweener : MonoBehaviour
 {
 	public enum Method
 	{
-		Linear,
-		EaseIn,
-		EaseOut,
-		EaseInOut
+		Linear
 	}
 
 	public Method method = Method.Linear;
@@ -88,9 +85,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Sample()
 	{
-		float t = method == Method.EaseIn ? _factor * _factor : method == Method.EaseOut ? 1f - (1f - _factor) * (1f - _factor)
-			: method == Method.EaseInOut ? _factor * _factor * (3f - 2f * _factor) : _factor;
-		OnUpdate(animationCurve.Evaluate(t));
+		OnUpdate(animationCurve.Evaluate(_factor));
 	}
 
 	protected abstract void OnUpdate(float factor);

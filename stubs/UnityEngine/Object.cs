@@ -30,11 +30,6 @@ namespace UnityEngine
 			obj.destroyed = true;
 		}
 
-		/// <summary>
-		/// Clones the object's GameObject with its children and components: fields are copied (delegates are not, as
-		/// Unity does not serialize them) and references into the original hierarchy point into the clone. The clones
-		/// get Awake once they are active, after their fields are set.
-		/// </summary>
 		/// <summary>The old name of Destroy.</summary>
 		public static void DestroyObject(Object obj)
 		{
@@ -61,6 +56,11 @@ namespace UnityEngine
 			return clone;
 		}
 
+		/// <summary>
+		/// Clones the object's GameObject with its children and components: fields are copied (delegates are not, as
+		/// Unity does not serialize them) and references into the original hierarchy point into the clone. The clones
+		/// get Awake once they are active, after their fields are set.
+		/// </summary>
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			if (!(original is GameObject) && !(original is Component)) {
