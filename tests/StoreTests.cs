@@ -13,7 +13,13 @@ public class StoreTests
 		GameServer.Start();
 		store = Store.BuildStore();
 		Assert.True(Spinner.activeSelf);
-		Assert.True(Program.FramesUntil(() => !Spinner.activeSelf));
+		ShowOnceLoaded(store);
+	}
+
+	/// <summary>Waits for the catalogue and the store's prices, then shows the store.</summary>
+	static void ShowOnceLoaded(CurrencyStore store)
+	{
+		Assert.True(Program.FramesUntil(() => !store.transform.Find("_spinnerHolder").gameObject.activeSelf));
 		store.Show();
 	}
 
@@ -87,8 +93,7 @@ public class StoreTests
 		TestScene.PaidPurchase("champs.coins.500", out receipt, out receiptBase64, out token).FinishPurchase("champs.coins.500", receipt);
 		int lastOrder = int.Parse(JsonDocument.Parse(receipt).RootElement.GetProperty("orderId").GetString().Substring("GPA.".Length));
 		var storeAfter = Store.BuildStore(); // the store above took over the billing plug-in's messages
-		Assert.True(Program.FramesUntil(() => !storeAfter.transform.Find("_spinnerHolder").gameObject.activeSelf));
-		storeAfter.Show();
+		ShowOnceLoaded(storeAfter);
 		Assert.Equal(StaticManager.GetString("error_verifying_receipts"), Buy(storeAfter, "Pouch of coins", AndroidPurchaseBridge.Answer.Paid,
 			() => AndroidPurchaseBridge.Refund("GPA." + (lastOrder + 1).ToString("0000"))));
 		Assert.StartsWith(StaticManager.GetString("thank_you_for_purchasing"), Buy(storeAfter, "Sack of coins", AndroidPurchaseBridge.Answer.Paid));
@@ -104,8 +109,7 @@ public class StoreTests
 		} finally {
 			BCConfig.Instance.offlineShopBackend = false;
 		}
-		Assert.True(Program.FramesUntil(() => !offlineStore.transform.Find("_spinnerHolder").gameObject.activeSelf));
-		offlineStore.Show();
+		ShowOnceLoaded(offlineStore);
 		Assert.Equal(StaticManager.GetString("error_verifying_receipts"), Buy(offlineStore, "Sack of coins", AndroidPurchaseBridge.Answer.Paid));
 		Assert.Equal(StaticManager.GetString("adultsonly_error_generic"), Buy(offlineStore, "Sack of coins", AndroidPurchaseBridge.Answer.Paid));
 	}

@@ -41,11 +41,7 @@ namespace UnityEngine
 		/// <summary>The rotation part, from the columns with their scale taken out, of unit length.</summary>
 		public Quaternion rotation
 		{
-			get {
-				Quaternion q = Rotation(Column(0), Column(1), Column(2));
-				float length = (float)System.Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-				return new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
-			}
+			get { return Quaternion.Normalize(Rotation(Column(0), Column(1), Column(2))); }
 		}
 
 		static Quaternion Rotation(Vector3 x, Vector3 y, Vector3 z)

@@ -42,7 +42,12 @@ namespace UnityEngine
 		{
 			if (a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0f)
 				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			var q = new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
+			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
+		}
+
+		/// <summary>The same rotation, of unit length.</summary>
+		internal static Quaternion Normalize(Quaternion q)
+		{
 			float length = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
 			return new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
 		}
