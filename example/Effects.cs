@@ -104,13 +104,15 @@ public static class Effects
 
 		var grass = Build<Grass>("Grass", g => {
 			g.curveContainer.animationCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
+			g.curveContainer.bendMultiplier = 0.5f;
 			var blade = new GameObject("Blade").AddComponent<Renderer>();
 			blade.material = new Material(Shader.Find("Grass"));
 			blade.transform.SetParent(g.transform);
 		});
 		for (int frame = 1; frame <= 3; frame++) {
 			Program.Frames(1);
-			Console.WriteLine("  Grass frame " + frame + ": bend " + grass.GetComponentInChildren<Renderer>().material.GetFloat("_BendRange").ToString("0.00"));
+			var blade = grass.GetComponentInChildren<Renderer>().material;
+			Console.WriteLine("  Grass frame " + frame + ": bend " + blade.GetFloat("_BendMultiplier").ToString("0.00") + " over range " + blade.GetFloat("_BendRange").ToString("0.00"));
 		}
 
 		var gear = Build<CharacterGear>("Gear", g => {

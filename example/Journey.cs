@@ -61,7 +61,7 @@ public static class Journey
 		return prefab;
 	}
 
-	public static JourneyContent BuildJourney()
+	public static JourneyContent BuildJourney(int tileCount = 4)
 	{
 		BuildItemPool();
 		var root = new GameObject("JourneyContent") { layer = UI_LAYER };
@@ -70,12 +70,13 @@ public static class Journey
 		root.AddComponent<UIWidget>();
 		Scene.FillBlanks(journey);
 		root.transform.Find("camera").gameObject.layer = UI_LAYER;
+		Child(root.transform.Find("valueLabel"), "indicator").AddComponent<UILabel>().width = 60;
 		var prefabs = Child(null, "Prefabs").transform;
 		prefabs.gameObject.SetActive(false);
 		root.transform.Find("particlesPrefab").SetParent(prefabs);
 		prefabs.Find("particlesPrefab").gameObject.AddComponent<ParticleSystem>();
 		var tiles = new List<GameObject>();
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < tileCount; i++)
 			tiles.Add(Prefab(prefabs, "Road " + i, 400 + 20 * i));
 		Scene.Set(journey, "roadPrefabsType1", tiles);
 		Scene.Set(journey, "roadPrefabsType2", new List<GameObject> { Prefab(prefabs, "Road with trophy", 480) });

@@ -78,12 +78,16 @@ public class FightEffectsTests
 
 		var grass = Program.Build<Grass>("Grass", g => {
 			g.curveContainer.animationCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
+			g.curveContainer.bendMultiplier = 0.5f;
 			var blade = new GameObject("Blade").AddComponent<Renderer>();
 			blade.material = new Material(Shader.Find("Grass"));
 			blade.transform.SetParent(g.transform);
+			blade.transform.localScale = new Vector3(1f, 2f, 1f);
 		});
 		Program.Frames(1);
-		Assert.InRange(grass.GetComponentInChildren<Renderer>().material.GetFloat("_BendRange"), 0f, 1f);
+		var bladeMaterial = grass.GetComponentInChildren<Renderer>().material;
+		Assert.Equal(2f, bladeMaterial.GetFloat("_BendRange")); // the blade's height, as measured
+		Assert.InRange(bladeMaterial.GetFloat("_BendMultiplier"), 0.001f, 0.5f); // somewhere on its curve
 
 		var gear = Program.Build<CharacterGear>("Gear", g => {
 			var skin = new GameObject("Body").AddComponent<SkinnedMeshRenderer>();

@@ -11,8 +11,15 @@ public class HttpAdapterTests
 
 	static DownloadResult Reply(string text, out string callbackText, float latency = 0f)
 	{
-		var request = new Request("GET", BCConfig.Instance.serverUrl + "simulated") { timeout = 5f, simulatedRequestLatency = latency };
-		request.simulatedRequestResults = new[] { new SimulatedRequestResult(200, text) };
+		return Reply(out callbackText, latency, new SimulatedRequestResult(200, text));
+	}
+
+	/// <summary>The reply to a request that makes one attempt each, retrying after a tenth of a second.</summary>
+	static DownloadResult Reply(out string callbackText, float latency, params SimulatedRequestResult[] attempts)
+	{
+		var request = new Request("GET", BCConfig.Instance.serverUrl + "simulated") { timeout = 5f, simulatedRequestLatency = latency, minBackOffTime = 0.1f };
+		request.maximumRetryCount = (uint)attempts.Length - 1;
+		request.simulatedRequestResults = attempts;
 		request.SendAsync();
 		DownloadResult result = null;
 		string replyText = null;
@@ -69,6 +76,14 @@ public class HttpAdapterTests
 	{
 		string text;
 		Assert.Equal("status:3 error message:\"Bad gateway\" http inside call:", Reply("{\"header\":{\"status\":\"error\",\"http_status\":502,\"error\":{\"id\":3,\"message\":\"Bad gateway\"}}}", out text).message);
+	}
+
+	[Fact]
+	public void RetriedRequestAnswersWithItsLastAttemptAndAFailureIsItsOwn()
+	{
+		string text;
+		Assert.Null(Reply(out text, 0f, new SimulatedRequestResult(0, null), new SimulatedRequestResult(200, "{\"header\":{\"status\":\"ok\"}}")));
+		Assert.NotSame(DownloadResult.Failure, Reply(null, out text));
 	}
 
 	[Fact]

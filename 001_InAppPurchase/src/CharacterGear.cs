@@ -3,7 +3,7 @@ using UnityEngine;
 public class CharacterGear : MonoBehaviour 
 {
 	public const string GRAYSCALE_SHADER_NAME = "Champions/RimLight FB Grayscale";
-	private Material _originalMaterial = null;
+	private Material[] _originalMaterial = null;
 	private Material _grayScaleMaterial = null;
 	
 	public SkinnedMeshRenderer skinnedMeshRenderer { get; private set; }
@@ -28,7 +28,7 @@ public class CharacterGear : MonoBehaviour
 		{
 			if (null != _originalMaterial)
 			{
-				skinnedMeshRenderer.materials = new Material[] { _originalMaterial };
+				skinnedMeshRenderer.materials = _originalMaterial;
 				_originalMaterial = null;
 			}
 			if (null != _grayScaleMaterial)
@@ -48,7 +48,7 @@ public class CharacterGear : MonoBehaviour
 					_grayScaleMaterial.mainTexture = originMaterial.mainTexture;
 					_grayScaleMaterial.SetTexture("_RimLightTex", originMaterial.GetTexture("_RimLightTex"));
 					
-					_originalMaterial = originMaterial;
+					_originalMaterial = skinnedMeshRenderer.materials;
 					skinnedMeshRenderer.materials = new Material[] { _grayScaleMaterial };
 				}
 			}

@@ -35,6 +35,7 @@ public class CustomBoneTransformations : MonoBehaviour
     {            
         transform.localPosition = localPostion;
         transform.localRotation = Quaternion.Euler(localRotate);        
+        transform.localScale = new Vector3(scale, scale, scale);
     }
 
 

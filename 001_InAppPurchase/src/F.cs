@@ -24,13 +24,13 @@ public static class F
     {
         List<EventDelegate> onPlayed = new List<EventDelegate>();
         AudioSource.PlayClipAtPoint(clip, Vector3.zero);
-        CoroutineManager.Instance.StartCoroutine(RunAfterFrame(onPlayed));
+        CoroutineManager.Instance.StartCoroutine(RunAfterPlayed(clip, onPlayed));
         return onPlayed;
     }
 
-    static IEnumerator RunAfterFrame(List<EventDelegate> onPlayed)
+    static IEnumerator RunAfterPlayed(AudioClip clip, List<EventDelegate> onPlayed)
     {
-        yield return null;
+        yield return new WaitForSeconds(clip.length);
         EventDelegate.Execute(onPlayed);
     }
 }

@@ -46,7 +46,7 @@ public class Flash : UIModule
 						while (scale > TARGET_SIZE) {
 								float factor = scale < START_SIZE ? 1 : 0;
 								sprite.alpha = Mathf.Min(Mathf.Lerp(sprite.alpha, MAX_ALPHA, factor + Time.deltaTime * FLASH_SPEED), MAX_ALPHA);
-								sprites [extraAlphaSpriteIndex].alpha = Mathf.Max(sprite.alpha + 0.3f, 1f);
+								sprites [extraAlphaSpriteIndex].alpha = Mathf.Min(sprite.alpha + 0.3f, 1f);
 								var delta = DeltaUtilities.Delta;
 								scale = LerpUtility.Lerp(scale, 0, factor + delta * sprite.width * DeltaUtilities.TIME_SCALE);
 								scale = Mathf.Max(scale, TARGET_SIZE);

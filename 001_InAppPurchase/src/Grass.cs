@@ -52,6 +52,7 @@ public class GrassObject
 {
 	public const string SHADER_PIVOT_VAR_NAME = "_PivotPoint";
 	public const string SHADER_RANGE_VAR_NAME = "_BendRange";
+	public const string SHADER_BEND_VAR_NAME = "_BendMultiplier";
 
 	CurveContainer _curveContainer; 
 	Material _material;
@@ -96,7 +97,7 @@ public class GrassObject
 		_time += deltaTime;
 
 		//set bend multiplier value
-		_material.SetFloat(SHADER_RANGE_VAR_NAME, 
-		                   Random.Range(0f,1f));
+		_material.SetFloat(SHADER_BEND_VAR_NAME, 
+		                   _curveContainer.animationCurve.Evaluate(_time) * _curveContainer.bendMultiplier);
 	}
 }

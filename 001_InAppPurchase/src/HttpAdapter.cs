@@ -80,7 +80,7 @@ public static class HttpAdapter
 
             if (state == ConnectionState.Error)
             {
-                result = DownloadResult.Failure;
+                result = new DownloadResult(DownloadResult.Failure);
             }
 
             if (state == ConnectionState.Completed || state == ConnectionState.Cached)
@@ -90,7 +90,7 @@ public static class HttpAdapter
 
             if (jsonstring == null)
             {
-                result = DownloadResult.Failure;
+                result = new DownloadResult(DownloadResult.Failure);
                 result.errorCode = ErrorCode.RegularFailure;
                 error("No response from server or something");
                 callback(jsonstring, result);
@@ -108,7 +108,7 @@ public static class HttpAdapter
             var node = JSON.Parse(jsonstring);
             if (node == null)
             {
-                result = DownloadResult.Failure;
+                result = new DownloadResult(DownloadResult.Failure);
                 result.errorCode = ErrorCode.RegularFailure;
                 error("Node is null, jsonstring: " + jsonstring);
                 callback(jsonstring, result);
@@ -117,7 +117,7 @@ public static class HttpAdapter
 
             if (node[Server.HEADER].IsNull)
             {
-                result = DownloadResult.Failure;
+                result = new DownloadResult(DownloadResult.Failure);
                 result.errorCode = ErrorCode.RegularFailure;
                 error("Node[\"" + Server.HEADER + "\"] is null, jsonstring: " + jsonstring);
                 callback(jsonstring, result);

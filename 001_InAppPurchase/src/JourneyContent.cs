@@ -239,12 +239,18 @@ public partial class JourneyContent : UIModule
 						int roadNumber = 1;
 						int backgroundIndex = -1;
 						int maxPrefabIndex = roadTilesPrefabs1.Count - 1;
+						foreach (var oldRoad in roadclass) {
+								if (oldRoad.itemToPop) {
+										journeyContentPool.Recycle(oldRoad.itemToPop);
+								}
+						}
+						roadclass.Clear();
 						for (var i = 0; i < objects.Count; ++i) {
 								int tileIndex = i;
 								if (tileIndex > maxPrefabIndex) {
-										int newIndex = UnityEngine.Random.Range(0, maxPrefabIndex);
-										while (backgroundIndex == newIndex) {
-												newIndex = UnityEngine.Random.Range(0, maxPrefabIndex);
+										int newIndex = UnityEngine.Random.Range(0, maxPrefabIndex + 1);
+										while (maxPrefabIndex > 0 && backgroundIndex == newIndex) {
+												newIndex = UnityEngine.Random.Range(0, maxPrefabIndex + 1);
 										}
 										tileIndex = newIndex;
 								}
@@ -331,7 +337,7 @@ public partial class JourneyContent : UIModule
 
 
 									CharacterLoader characterLoader = new CharacterLoader();
-									bool mirrrored = item.onLeft;
+									bool mirrrored = roadIndex < 2;
 									((BeltJourneyItem)item).name = ((UserManager.IFighter)road).NameKey;
 									characterLoader.Load(CharacterLoader.LoadMode.JOURNEY, new CharacterLoader.BasicLoadOptions() {
 										mirrored = mirrrored,
@@ -368,10 +374,7 @@ public partial class JourneyContent : UIModule
 				{
 						public override void Measure(bool includeInactive = false)
 						{
-								var road = NGUITools.AddChild(gameObject, startRoadPrefab);
-								if (row >= -1) {
-										road = NGUITools.AddChild(gameObject, roadTilesPrefabs1[row]);
-								}
+								var road = NGUITools.AddChild(gameObject, row > Road_Start_Prefab && row < roadTilesPrefabs1.Count ? roadTilesPrefabs1[row] : startRoadPrefab);
 								dimensions = road.GetComponent<UIPanel>().GetViewSize();
 								NGUITools.Destroy(road);
 						}
@@ -495,6 +498,7 @@ public partial class JourneyContent : UIModule
 				Vector3 worldPosition = clipCamera.ScreenToWorldPoint(celebrationPlaceholder.position);
 				Vector3 cameraPosition = celebrationCamera.transform.position;
 				celebrationRenderer.transform.position = new Vector3(cameraPosition.x, cameraPosition.y, worldPosition.z);
+				Destroy(celebrationRenderer.material);
 				celebrationRenderer.material = new Material(Shader.Find("UI/Unlit/Transparent Colored"));
 				var texture2D = ResourceUtils.LoadImage(road.imageName);
 				if (texture2D) {
@@ -515,7 +519,7 @@ public partial class JourneyContent : UIModule
 				Vector3 previousPosition = valueLabel.transform.localPosition;
 				valueLabel.text = road.value + road.valueIndicator;
 				if (!string.IsNullOrEmpty(road.valueIndicator)) {
-						UILabel indicator = valueLabel.GetComponentsInChildren<UILabel>(true)[0];
+						UILabel indicator = valueLabel.GetComponentsInChildren<UILabel>(true)[1];
 						valueLabel.transform.localPosition = previousPosition - new Vector3(indicator.localSize.x / 2 + 10, 0f, 0f);
 				}
 				if (road.itemToPop || road.canOtherTake) {

@@ -95,7 +95,7 @@ public class JourneyItem : MonoBehaviour
 		{
 			camera = transform.GetComponent<Camera>();
 		}
-		Transform transform2 = to.Find(transform.name + "(Clone)");
+		Transform transform2 = to.Find("Camera(Clone)");
 		if (transform2)
 		{
 			camera = transform2.GetComponent<Camera>();
@@ -107,7 +107,7 @@ public class JourneyItem : MonoBehaviour
 			{
 				cameraB = camera;
 			}
-			else
+			else if (transform)
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate(transform.gameObject) as GameObject;
 				gameObject.name = transform.name;
@@ -132,7 +132,10 @@ public class JourneyItem : MonoBehaviour
 		{
 			Action action = delegate
 			{
-				transform.gameObject.SetActive(true);
+				if (transform)
+				{
+					transform.gameObject.SetActive(true);
+				}
 				CenterBasedBsedOnCamera(mtrans);
 				base.enabled = false;
 				PlayIdle(callback);

@@ -49,6 +49,8 @@ public class JourneyRoad : MonoBehaviour
 
 	private AbstractPool<JourneyItem> itemPool;
 
+	private IDisposable pictureSubscription;
+
 	// A road of the journey as the road adapter describes it
 	[NonSerialized]
 	public int roadNumber;
@@ -117,6 +119,10 @@ public class JourneyRoad : MonoBehaviour
 	public void SetItem(JourneyContent.JourneyRoadObject journeyRoadObject)
 	{
 		TangramTrophy itemType = journeyRoadObject.itemType;
+		if (pictureSubscription != null)
+		{
+			pictureSubscription.Dispose();
+		}
 		if (pivotItem == null || pivotItem.name != itemType.ToString())
 		{
 			if (pivotItem != null)
@@ -146,7 +152,7 @@ public class JourneyRoad : MonoBehaviour
 					uITexture.width = 128;
 					uITexture.height = 128;
 					uITexture.mainTexture = challenge.opponent.picture;
-					challenge.opponent.pictureDownloaded.Subscribe(delegate(Texture2D texture)
+					pictureSubscription = challenge.opponent.pictureDownloaded.Subscribe(delegate(Texture2D texture)
 					{
 						uITexture.mainTexture = texture;
 					});
@@ -162,7 +168,7 @@ public class JourneyRoad : MonoBehaviour
 			shadowSpot.SetActive(false);
 		}
 		NGUITools.SetActiveRecursively(titlesign, true);
-		NGUITools.SetActiveRecursively(shadowSpot, true);
+		NGUITools.SetActiveRecursively(shadowSpot, itemType != TangramTrophy.Mystery);
 		NGUITools.SetActiveRecursively(okButton, false);
 		NGUITools.SetActiveRecursively(okButtonbg, false);
 	}
@@ -239,6 +245,10 @@ public class JourneyRoad : MonoBehaviour
 
 	public void Recycle()
 	{
+		if (pictureSubscription != null)
+		{
+			pictureSubscription.Dispose();
+		}
 		itemPool.Recycle(pivotItem);
 		pivotItem = null;
 		NGUITools.SetActiveRecursively(titlesign, true);

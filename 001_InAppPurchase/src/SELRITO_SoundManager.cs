@@ -23,6 +23,6 @@ public class SELRITO_SoundManager
     public void Play(string soundName, SoundType type)
     {
         lastPlayed = soundName;
-        AudioSource.PlayClipAtPoint(new AudioClip { name = soundName }, Vector3.zero);
+        AudioSource.PlayClipAtPoint(Resources.Load<AudioClip>(soundName), Vector3.zero);
     }
 }

@@ -13,8 +13,8 @@ public class ScrollView : MonoBehaviour
         get { return _adapter; }
         set
         {
-            _adapter = value;
             HideVisibleRow();
+            _adapter = value;
             scrollPosition = 0f;
             selectedRow = -1;
         }

@@ -48,8 +48,9 @@ public class Tweener : MonoBehaviour
 
     void End(InternalState state)
     {
-        if (!this)
+        if (!this || !enabled)
             return;
+        enabled = false;
         Destroy(this);
         if (_finished != null)
             _finished(state);

@@ -17,10 +17,10 @@ public class UserJourneyItem : JourneyItem
 			float angle = 0f;
 			float angle2 = 0f;
 			Vector3 eulerAngles = base.transform.rotation.eulerAngles;
-			Vector3 eulerAngles2 = base.transform.rotation.eulerAngles;
+			Vector3 eulerAngles2 = cameraB.transform.rotation.eulerAngles;
 			float num = eulerAngles2.x - eulerAngles.x;
 			Vector3 eulerAngles3 = base.transform.rotation.eulerAngles;
-			Vector3 eulerAngles4 = base.transform.rotation.eulerAngles;
+			Vector3 eulerAngles4 = cameraB.transform.rotation.eulerAngles;
 			float num2 = eulerAngles4.y - eulerAngles3.y;
 			if (num > 30f)
 			{

@@ -37,6 +37,7 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
+		public float length { get; set; }
 	}
 
 	public class AudioSource : Behaviour

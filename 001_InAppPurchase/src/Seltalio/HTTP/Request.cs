@@ -149,6 +149,7 @@ public class Request : IRequest, IResponse
 			Attempt(simulated.MoveNext() ? simulated.Current : null);
 			if ((state == RequestState.Done && category != ResponseCategory.ServerError) || attempt >= maximumRetryCount)
 				return;
+			state = RequestState.Waiting;
 			Thread.Sleep(TimeSpan.FromSeconds(Math.Min(maxBackOffTime, minBackOffTime * Math.Pow(2, attempt))));
 		}
 	}
