@@ -111,8 +111,8 @@ public static class Effects
 		});
 		for (int frame = 1; frame <= 3; frame++) {
 			Program.Frames(1);
-			var blade = grass.GetComponentInChildren<Renderer>().material;
-			Console.WriteLine("  Grass frame " + frame + ": bend " + blade.GetFloat("_BendMultiplier").ToString("0.00") + " over range " + blade.GetFloat("_BendRange").ToString("0.00"));
+			var bladeMaterial = grass.GetComponentInChildren<Renderer>().material;
+			Console.WriteLine("  Grass frame " + frame + ": bend " + bladeMaterial.GetFloat("_BendMultiplier").ToString("0.00") + " over range " + bladeMaterial.GetFloat("_BendRange").ToString("0.00"));
 		}
 
 		var gear = Build<CharacterGear>("Gear", g => {

@@ -107,8 +107,9 @@ public class JourneyTests
 		from.EnableThatOkBtn(true, null);
 		Assert.False(from.transform.Find("titlesign").gameObject.activeSelf);
 
-		from.pivotItem.cameraA = to.pivot.GetComponentInChildren<Camera>();
-		to.pivot.GetComponentInChildren<Camera>().transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
+		var toCamera = to.pivot.GetComponentInChildren<Camera>();
+		from.pivotItem.cameraA = toCamera;
+		toCamera.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
 		float start = Time.time, arrived = -1f;
 		from.MoveItem(to, () => arrived = Time.time);
 		Program.FramesUntil(() => arrived >= 0f);
