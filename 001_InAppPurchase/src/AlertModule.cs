@@ -11,8 +11,7 @@ public class AlertModule : MonoBehaviour
 
     public static AlertModule CreateAlertModal(string title, string message, AlertOptions options)
     {
-        AlertModule alert = CreateAlertModal(title, options.message ?? message, "");
-        return alert;
+        return CreateAlertModal(title, options.message ?? message, "");
     }
 
     public static AlertModule CreateAlertModal(string title, string message, string button)

@@ -59,7 +59,7 @@ public class EnergyBar:UIModule
             accBarSpam.fillAmount = value;
             accBarSpam.width = (int)Mathf.Lerp(bgBar.width,0, value);
             accBarPrec.fillAmount = 0f;
-            accBarPrec.width = (int)Mathf.Lerp(0,BAR_WIDTH, 0); ;
+            accBarPrec.width = (int)Mathf.Lerp(0,BAR_WIDTH, 0);
         }
     }
 

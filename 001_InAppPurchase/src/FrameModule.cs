@@ -35,11 +35,11 @@ public class FrameModule : UIModule
 						widget.height = FRAME_SMALL_HEIGHT;
 				}
 				var bg = GetComponentsInChildren<UIWidget>() [1];
-				bg.width = (int)(BG_WIDTH + frameContent.width);
+				bg.width = BG_WIDTH + frameContent.width;
 				if (bg.width < BG_SMALL_WIDTH) {
 						bg.width = BG_SMALL_WIDTH;
 				}
-				bg.height = (int)(BG_HEIGHT + frameContent.height);
+				bg.height = BG_HEIGHT + frameContent.height;
 				if (bg.height < BG_SMALL_HEIGHT) {
 						bg.height = BG_SMALL_HEIGHT;
 				}

@@ -302,7 +302,7 @@ public partial class JourneyContent : UIModule
 				private JourneyItem InstantiateJourneyContent(UserManager.IJourneyReward road, RewardChestData.CharacterID iFighter, JourneyItem[] collection, RandomObjectFromArray<int> randomIndex)
 				{
 						int roadIndex = RankUtility.AlignComboDescending(iFighter);
-						var item = journeyContentPool.GetPooledJourneyItem((roadIndex));
+						var item = journeyContentPool.GetPooledJourneyItem(roadIndex);
 						if (road is UserManager.AccessoryJourneyReward) {
 							item.name = ((UserManager.AccessoryJourneyReward)road).accessory.name;
 							item.GetComponent<UIWidget>().depth = calibrator.gameObject.layer * 1000;
@@ -338,7 +338,7 @@ public partial class JourneyContent : UIModule
 
 									CharacterLoader characterLoader = new CharacterLoader();
 									bool mirrrored = roadIndex < 2;
-									((BeltJourneyItem)item).name = ((UserManager.IFighter)road).NameKey;
+									item.name = ((UserManager.IFighter)road).NameKey;
 									characterLoader.Load(CharacterLoader.LoadMode.JOURNEY, new CharacterLoader.BasicLoadOptions() {
 										mirrored = mirrrored,
 										params_mask = ((BeltJourneyItem)item).stancePlaceholders,

@@ -95,10 +95,10 @@ public class JourneyItem : MonoBehaviour
 		{
 			camera = transform.GetComponent<Camera>();
 		}
-		Transform transform2 = to.Find("Camera(Clone)");
-		if (transform2)
+		Transform cameraClone = to.Find("Camera(Clone)");
+		if (cameraClone)
 		{
-			camera = transform2.GetComponent<Camera>();
+			camera = cameraClone.GetComponent<Camera>();
 			MonoBehaviour.print("found camera: " + camera.name);
 		}
 		if (camera || cameraA)
@@ -109,9 +109,9 @@ public class JourneyItem : MonoBehaviour
 			}
 			else if (transform)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(transform.gameObject) as GameObject;
-				gameObject.name = transform.name;
-				cameraB = gameObject.GetComponent<Camera>();
+				GameObject cameraObject = UnityEngine.Object.Instantiate(transform.gameObject);
+				cameraObject.name = transform.name;
+				cameraB = cameraObject.GetComponent<Camera>();
 				cameraB.transform.parent = to;
 			}
 		}
@@ -187,7 +187,7 @@ public class JourneyItem : MonoBehaviour
 		string clipName = null;
 		if (!UTools.ReferenceIsNull(animationClips))
 		{
-			clipName = mAnimation.PlayRandom(animationClips, 0.2f);
+			clipName = mAnimation.PlayRandom(animationClips, CROSS_FADEDURATION);
 		}
 		ActionLoop actionLoop = new ActionLoop(delegate
 		{
@@ -222,20 +222,20 @@ public class JourneyItem : MonoBehaviour
 
 	public virtual void CenterBasedBsedOnCamera(Transform transformB)
 	{
-		if ((bool)cameraB)
+		if (cameraB)
 		{
 			base.transform.localRotation = Quaternion.identity;
 			Vector3 position = base.transform.position;
-			Vector3 position2 = cameraA.worldToCameraMatrix.MultiplyPoint(position);
-			Vector3 position3 = transformB.position;
-			Vector3 position4 = cameraB.worldToCameraMatrix.MultiplyPoint(position3);
-			Vector3 b = new Vector3(cameraA.aspect / cameraB.aspect, 1f, 1f);
-			Vector3 localScale = Vector3.Scale(Vector3.Scale(base.transform.localScale, transformB.localScale), b);
-			Vector3 point = base.transform.position - position2;
-			Vector3 point2 = cameraB.cameraToWorldMatrix.MultiplyPoint(position4 - point);
+			Vector3 viewPosition = cameraA.worldToCameraMatrix.MultiplyPoint(position);
+			Vector3 targetPosition = transformB.position;
+			Vector3 targetViewPosition = cameraB.worldToCameraMatrix.MultiplyPoint(targetPosition);
+			Vector3 aspectScale = new Vector3(cameraA.aspect / cameraB.aspect, 1f, 1f);
+			Vector3 localScale = Vector3.Scale(Vector3.Scale(base.transform.localScale, transformB.localScale), aspectScale);
+			Vector3 offset = base.transform.position - viewPosition;
+			Vector3 newPosition = cameraB.cameraToWorldMatrix.MultiplyPoint(targetViewPosition - offset);
 			Rotation rotation = new Rotation(base.transform.rotation, Coord.WP8);
 			base.transform.localScale = localScale;
-			base.transform.position = point2;
+			base.transform.position = newPosition;
 			Quaternion quaternion = cameraB.cameraToWorldMatrix.rotation * Coord.Point3(Coord.WP8, 0, 0.001f, -0.001f);
 			base.transform.localRotation = quaternion * (Quaternion)rotation;
 			return;

@@ -96,8 +96,8 @@ public class JourneyRoad : MonoBehaviour
 	{
 		if (!(pivotStart == null) && !(pivot == null) && !(pivotItem == null))
 		{
-			Vector3 vector = new Vector3(-0.5f + pivotStart.localPosition.x / (widget.width / 2), -0.5f + pivotStart.localPosition.y / (widget.height / 2));
-			Vector3 position = Vector3.Scale(new Vector3(panel.width, panel.height, 0f), vector) + panel.cachedTransform.position;
+			Vector3 relativePosition = new Vector3(-0.5f + pivotStart.localPosition.x / (widget.width / 2), -0.5f + pivotStart.localPosition.y / (widget.height / 2));
+			Vector3 position = Vector3.Scale(new Vector3(panel.width, panel.height, 0f), relativePosition) + panel.cachedTransform.position;
 			position = new Vector3(position.x, position.y, panel.cachedTransform.parent.position.z - 100000f);
 			Camera camera = F.NGUICameraForPanel(panel);
 			position = camera.ScreenToWorldPoint(position);
@@ -143,18 +143,18 @@ public class JourneyRoad : MonoBehaviour
 		}
 		if (itemType == TangramTrophy.User)
 		{
-			if ((bool)challenge.opponent.picture)
+			if (challenge.opponent.picture)
 			{
 				UserJourneyItem userJourneyItem = pivotItem as UserJourneyItem;
-				if ((bool)userJourneyItem)
+				if (userJourneyItem)
 				{
-					UITexture uITexture = userJourneyItem.GetComponentsInChildren<UITexture>(true)[0];
-					uITexture.width = 128;
-					uITexture.height = 128;
-					uITexture.mainTexture = challenge.opponent.picture;
+					UITexture pictureTexture = userJourneyItem.GetComponentsInChildren<UITexture>(true)[0];
+					pictureTexture.width = 128;
+					pictureTexture.height = 128;
+					pictureTexture.mainTexture = challenge.opponent.picture;
 					pictureSubscription = challenge.opponent.pictureDownloaded.Subscribe(delegate(Texture2D texture)
 					{
-						uITexture.mainTexture = texture;
+						pictureTexture.mainTexture = texture;
 					});
 				}
 			}
@@ -175,12 +175,12 @@ public class JourneyRoad : MonoBehaviour
 
 	public void SetFog()
 	{
-		ParticleRenderer component = fogObject.GetComponent<ParticleRenderer>();
-		if ((bool)component)
+		ParticleRenderer fogRendererA = fogObject.GetComponent<ParticleRenderer>();
+		if (fogRendererA)
 		{
-			if ((bool)component.material)
+			if (fogRendererA.material)
 			{
-				Material material2 = fogObject.GetComponent<ParticleRenderer>().material = UnityEngine.Object.Instantiate(component.material) as Material;
+				fogObject.GetComponent<ParticleRenderer>().material = UnityEngine.Object.Instantiate(fogRendererA.material);
 			}
 			else
 			{
@@ -191,12 +191,12 @@ public class JourneyRoad : MonoBehaviour
 		{
 			D.Error("object missing fog a.");
 		}
-		ParticleRenderer component2 = fogObject.transform.Find("FogMaterialA/b").GetComponent<ParticleRenderer>();
-		if ((bool)component2)
+		ParticleRenderer fogRendererB = fogObject.transform.Find("FogMaterialA/b").GetComponent<ParticleRenderer>();
+		if (fogRendererB)
 		{
-			if ((bool)component2.material)
+			if (fogRendererB.material)
 			{
-				Material material3 = fogObject.transform.Find("FogMaterialA/b").GetComponent<ParticleRenderer>().material = UnityEngine.Object.Instantiate(component2.material) as Material;
+				fogObject.transform.Find("FogMaterialA/b").GetComponent<ParticleRenderer>().material = UnityEngine.Object.Instantiate(fogRendererB.material);
 			}
 			else
 			{

@@ -51,28 +51,28 @@ public partial class LevelUp : UIModule
 		baseDamageLabel.text = tangramTrophy.ToString().ToUpper(CultureInfo.InvariantCulture);
 		baseDamageAmountLabel.text = stats.baseDamage.ToString(CultureInfo.InvariantCulture);
 		base.gameObject.layer = 2;
-		base.transform.tweenPositionScaleAndRotate(new Vector3(0f, 0f, 28f), MyOrthoCam.DEFAULT_POSIITON + new Vector3(0f, 350f), Easing.Type.SineIn, Easing.EaseMode.InOut, animationTime / 2f, (float)Screen.width / (float)Screen.height, 0f, Quaternion.identity, null);
+		base.transform.tweenPositionScaleAndRotate(new Vector3(0f, 0f, 28f), MyOrthoCam.DEFAULT_POSIITON + new Vector3(0f, 350f), Easing.Type.SineIn, Easing.EaseMode.InOut, animationTime / 2f, (float)Screen.width / Screen.height, 0f, Quaternion.identity, null);
 		F.EnumerateCoroutine(transform.tweenCoroutine(MyOrthoCam.DEFAULT_POSIITON + new Vector3(0f, 350f), Easing.Type.SineOut, Easing.EaseMode.In, animationTime / 2f, null));
-		foreach (Transform item2 in base.transform)
+		foreach (Transform child in base.transform)
 		{
-			UbhItemManager ubhItemManager = item2.gameObject.AddComponent<UbhItemManager>();
+			UbhItemManager ubhItemManager = child.gameObject.AddComponent<UbhItemManager>();
 			ubhItemManager.SettingParticle(UbhItemManager.ParticleSetting.Type.OnHapen, 0, 15, new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), SkinManager.instance.GetEffectLevelUp());
 			ubhItemManager.ItemFinishTweeners();
 			ubhItemManager.DestroyParticles(MyOrthoCam.DEFAULT_POSIITON.z + 28f + 1f);
-			ubhItemManager.KeepParticleOnce(item2.position, stats.characterLevel);
+			ubhItemManager.KeepParticleOnce(child.position, stats.characterLevel);
 		}
-		UbhShotCtrl componentInChildren = baseDamageAmountLabel.transform.parent.GetComponentInChildren<UbhShotCtrl>();
-		if ((bool)componentInChildren)
+		UbhShotCtrl labelShot = baseDamageAmountLabel.transform.parent.GetComponentInChildren<UbhShotCtrl>();
+		if (labelShot)
 		{
-			NGUITools.SetActive(componentInChildren.gameObject, true);
-			componentInChildren.Shot();
+			NGUITools.SetActive(labelShot.gameObject, true);
+			labelShot.Shot();
 			StartCoroutine(DelayUbhReferenceExistsToFalse());
 		}
-		UbhShotCtrl componentInChildren2 = baseDamageAmountLabel.transform.parent.parent.GetComponentInChildren<UbhShotCtrl>();
-		if ((bool)componentInChildren2)
+		UbhShotCtrl panelShot = baseDamageAmountLabel.transform.parent.parent.GetComponentInChildren<UbhShotCtrl>();
+		if (panelShot)
 		{
-			NGUITools.SetActive(componentInChildren2.gameObject, true);
-			componentInChildren2.Shot();
+			NGUITools.SetActive(panelShot.gameObject, true);
+			panelShot.Shot();
 			StartCoroutine(DelayUbhReferenceExistsToFalse());
 		}
 		_stats = stats;

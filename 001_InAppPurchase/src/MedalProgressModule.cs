@@ -36,9 +36,9 @@ public partial class MedalProgressModule : UIModule
 		{
 			item.color = Color.clear;
 		}
-		foreach (UISprite item2 in himScore)
+		foreach (UISprite item in himScore)
 		{
-			item2.color = Color.clear;
+			item.color = Color.clear;
 		}
 	}
 

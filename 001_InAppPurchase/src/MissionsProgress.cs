@@ -181,8 +181,8 @@ public partial class MissionsProgress : UIModule
 		{
 			for (int i = 0; i < missions.Length; i++)
 			{
-				bool flag = (bool)missions[i] && missions[i].mission != null && missions[i].mission.HasEnded();
-				missions[i].skipButton.SetActive(!flag && !hide);
+				bool missionEnded = missions[i] && missions[i].mission != null && missions[i].mission.HasEnded();
+				missions[i].skipButton.SetActive(!missionEnded && !hide);
 			}
 		}
 	}
@@ -199,31 +199,31 @@ public partial class MissionsProgress : UIModule
 		UpdateHandler.instance.OnUpdate += resizeToParrent.ResizeToPanel;
 		UpdateHandler.instance.OnUpdate += listContainerResizeToPArent.ResizeToPanel;
 		this.missions = new MissionsProgressItem[Mathf.Max(NUMBER_OF_MISSIONS, missions.Count)];
-		for (int j = 0; j < 3; j++)
+		for (int j = 0; j < NUMBER_OF_MISSIONS; j++)
 		{
-			GameObject gameObject = listContainer.transform.Find(MissionsProgressItem.prefabName + (j + 1)).gameObject;
-			this.missions[j] = gameObject.GetComponent<MissionsProgressItem>();
+			GameObject row = listContainer.transform.Find(MissionsProgressItem.prefabName + (j + 1)).gameObject;
+			this.missions[j] = row.GetComponent<MissionsProgressItem>();
 		}
-		if (missions.Count > 3)
+		if (missions.Count > NUMBER_OF_MISSIONS)
 		{
-			for (int k = 3; k < missions.Count; k++)
+			for (int k = NUMBER_OF_MISSIONS; k < missions.Count; k++)
 			{
-				MissionsProgressItem component = UnityEngine.Object.Instantiate(this.missions[k - 3]).GetComponent<MissionsProgressItem>();
-				component.transform.parent = listContainer.transform;
-				component.transform.localScale = new Vector3(1f, 1f, 1f);
-				component.transform.localPosition = this.missions[k - 3].transform.localPosition;
-				this.missions[k] = component;
-				NGUITools.SetActiveRecursively(component.gameObject, true);
+				MissionsProgressItem item = UnityEngine.Object.Instantiate(this.missions[k - NUMBER_OF_MISSIONS]).GetComponent<MissionsProgressItem>();
+				item.transform.parent = listContainer.transform;
+				item.transform.localScale = new Vector3(1f, 1f, 1f);
+				item.transform.localPosition = this.missions[k - NUMBER_OF_MISSIONS].transform.localPosition;
+				this.missions[k] = item;
+				NGUITools.SetActiveRecursively(item.gameObject, true);
 			}
 		}
 		missionsItemUsedForAnimation = this.missions[0];
 		ShowMissionsInRows(missions);
 		if (missions != null)
 		{
-			ResizeToParrent component2 = listContainer.GetComponent<ResizeToParrent>();
-			if (component2 != null)
+			ResizeToParrent listResizer = listContainer.GetComponent<ResizeToParrent>();
+			if (listResizer != null)
 			{
-				component2.ResizeToPanel();
+				listResizer.ResizeToPanel();
 			}
 		}
 		else
@@ -241,34 +241,34 @@ public partial class MissionsProgress : UIModule
 			_newMissions = newMissions;
 			_setMedals = setMedals;
 			missionsItemUsedForAnimation = ((_currentMissionListPosition >= 5) ? missions[_currentMissionListPosition % 3] : missions[Mathf.Min(_currentMissionListPosition, 2)]);
-			int num = -1;
+			int matchedIndex = -1;
 			for (int i = 0; i < _currentMissions.Count; i++)
 			{
-				if (num != -1)
+				if (matchedIndex != -1)
 				{
 					break;
 				}
 				for (int j = 0; j < _newMissions.Count; j++)
 				{
-					ActiveMission activeMission = _currentMissions[i];
-					ActiveMission activeMission2 = _newMissions[j];
-					if (activeMission.mission.id == activeMission2.mission.id)
+					ActiveMission currentMission = _currentMissions[i];
+					ActiveMission newMission = _newMissions[j];
+					if (currentMission.mission.id == newMission.mission.id)
 					{
-						_setMedals(new MissionsDataForAnimation((!activeMission2.playerWon) ? (activeMission.playerMeddals + activeMission2.playerMeddals) : (activeMission.playerMeddals - activeMission2.opponentMedals), activeMission.GameObject().transform.parent, null), delegate
+						_setMedals(new MissionsDataForAnimation((!newMission.playerWon) ? (currentMission.playerMeddals + newMission.playerMeddals) : (currentMission.playerMeddals - newMission.opponentMedals), currentMission.GameObject().transform.parent, null), delegate
 						{
 						}, delegate
 						{
 						});
-						if (activeMission.mission.GetType() != activeMission2.mission.GetType())
+						if (currentMission.mission.GetType() != newMission.mission.GetType())
 						{
-							D.Error("WTF same id's need same type: " + activeMission.mission.GetType() + " != " + activeMission2.mission.GetType() + "  Send this to Alex.");
+							D.Error("WTF same id's need same type: " + currentMission.mission.GetType() + " != " + newMission.mission.GetType() + "  Send this to Alex.");
 						}
-						num = i;
+						matchedIndex = i;
 						break;
 					}
 				}
 			}
-			if (num == -1)
+			if (matchedIndex == -1)
 			{
 				SlideOutMission();
 			}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The skin's effects. There is no art here: an effect is a blank placeholder object of its name.
+/// The skin's effects, each a blank object named after the effect.
 /// </summary>
 public class SkinManager
 {

@@ -203,11 +203,11 @@ public class StatusBar : UIGlobalModule
 
         if (latestMissionData != null && latestMissionData.newMission != null)
         {
-            var temp = new OldNewMissionPairData(latestMissionData.oldMission, latestMissionData.newMission);
+            var missionPair = new OldNewMissionPairData(latestMissionData.oldMission, latestMissionData.newMission);
             missionsBtn.module.Close(() =>
             {
                 SetTabButtonActive(journeyBtn);
-                _journeyContent.ShowMissionResult(temp, startShowingMedals);
+                _journeyContent.ShowMissionResult(missionPair, startShowingMedals);
             }, false);
         }
         else

@@ -24,10 +24,10 @@ public class TutorialPigAndPopup : UIGlobalModule
 
         foreach (Transform child in popupPlaceholder.transform)
         {
-            PicoSpine component = child.GetComponent<PicoSpine>();
-            if (component != null)
+            PicoSpine spine = child.GetComponent<PicoSpine>();
+            if (spine != null)
             {
-                Destroy(component.gameObject);
+                Destroy(spine.gameObject);
             }
         }
         base.Hide();

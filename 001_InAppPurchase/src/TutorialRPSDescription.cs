@@ -26,7 +26,7 @@ public class TutorialRPSDescription : UIModule
         base.Hide();
     }
 
-    void OnClick(GameObject a)
+    void OnClick(GameObject go)
     {
         blocker.FakeDisableIfNotDeactivated();
     }

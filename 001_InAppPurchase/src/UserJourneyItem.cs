@@ -5,33 +5,27 @@ public class UserJourneyItem : JourneyItem
 	[SerializeField]
 	private UITexture icon;
 
-	public UserJourneyItem()
-	{
-	}
-
 	public override void CenterBasedBsedOnCamera(Transform transformB)
 	{
 		base.CenterBasedBsedOnCamera(transformB);
-		if ((bool)cameraB)
+		if (cameraB)
 		{
-			float angle = 0f;
-			float angle2 = 0f;
+			float angleX = 0f;
+			float angleY = 0f;
 			Vector3 eulerAngles = base.transform.rotation.eulerAngles;
-			Vector3 eulerAngles2 = cameraB.transform.rotation.eulerAngles;
-			float num = eulerAngles2.x - eulerAngles.x;
-			Vector3 eulerAngles3 = base.transform.rotation.eulerAngles;
-			Vector3 eulerAngles4 = cameraB.transform.rotation.eulerAngles;
-			float num2 = eulerAngles4.y - eulerAngles3.y;
-			if (num > 30f)
+			Vector3 cameraEulerAngles = cameraB.transform.rotation.eulerAngles;
+			float pitchDifference = cameraEulerAngles.x - eulerAngles.x;
+			float yawDifference = cameraEulerAngles.y - eulerAngles.y;
+			if (pitchDifference > 30f)
 			{
-				angle = 180f;
+				angleX = 180f;
 			}
-			if (num2 > 30f)
+			if (yawDifference > 30f)
 			{
-				angle2 = 180f;
+				angleY = 180f;
 			}
 			icon.transform.localRotation = Quaternion.identity;
-			icon.transform.Rotate(new Vector3(angle, angle2, 0f), Space.Self);
+			icon.transform.Rotate(new Vector3(angleX, angleY, 0f), Space.Self);
 		}
 		else
 		{

@@ -14,10 +14,10 @@ public static class UtilitySettings
         if (_settings == null)
             _settings = JSON.Parse(Resources.Load<TextAsset>("UtilitySettings").text);
         string value = _settings[key];
-        bool flag;
+        bool boolValue;
         int number;
-        if (bool.TryParse(value, out flag))
-            return flag;
+        if (bool.TryParse(value, out boolValue))
+            return boolValue;
         if (int.TryParse(value, out number))
             return number;
         return value;
