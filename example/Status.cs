@@ -51,7 +51,7 @@ public static class Status
 		new GameObject("Glint").transform.SetParent(bar.transform.Find("showHideBtn"));
 		Scene.Set(bar, "activeSpriteName", "tab_active");
 		Scene.Set(bar, "inactiveSpriteName", "tab_inactive");
-		Scene.Set(bar, "activeLabelStyle", (Style)1);
+		Scene.Set(bar, "activeLabelStyle", Style.Light);
 		return bar;
 	}
 

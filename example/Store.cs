@@ -106,7 +106,6 @@ public static class Store
 	{
 		SmartSocialManager.Instance.GetAccountManager().coins = 1234567;
 		var coins = BuildCoins();
-		var root = coins.gameObject;
 		coins.Init();
 		coins.onCurrencyButtonPress = go => Console.WriteLine("onCurrencyButtonPress(" + go.name + ")");
 		Console.WriteLine("> Show() with " + SmartSocialManager.Instance.GetAccountManager().coins + " coins in the account");
@@ -114,7 +113,7 @@ public static class Store
 		Console.WriteLine("  label \"" + Part<UILabel>(coins, "currencyLabel").text + "\" " + Part<UILabel>(coins, "currencyLabel").width
 			+ " wide, background " + Part<UISprite>(coins, "currencyBg").width + " wide, button " + (Part<Collider>(coins, "button").enabled ? "takes taps" : "off"));
 		Console.WriteLine("> the player taps the button");
-		root.transform.Find("button").gameObject.SendMessage("OnClick", null);
+		coins.transform.Find("button").gameObject.SendMessage("OnClick", null);
 		Console.WriteLine("> Hide()");
 		coins.Hide();
 		Console.WriteLine("  button " + (Part<Collider>(coins, "button").enabled ? "takes taps" : "off"));

@@ -34,7 +34,7 @@ public class StatusBarTests
 		Assert.Equal("tab_active", Program.Part<UISprite>(bar, "missionsBtn.buttonSprite").spriteName);
 		Tap("journeyBtn.buttonGameObject");
 		Assert.Equal(("tab_active", "tab_inactive"), (Program.Part<UISprite>(bar, "journeyBtn.buttonSprite").spriteName, Program.Part<UISprite>(bar, "missionsBtn.buttonSprite").spriteName));
-		Assert.Equal((Style)1, Program.Part<UILabel>(bar, "journeyBtn.buttonLabel").Style);
+		Assert.Equal(Style.Light, Program.Part<UILabel>(bar, "journeyBtn.buttonLabel").Style);
 		bool closed = false;
 		bar.ShowHideStatusBarContent(() => closed = true);
 		Program.Frames(15);

@@ -9,8 +9,8 @@ static class TestScene
 	public static InAppStore PaidPurchase(string productId, out string receipt, out string receiptBase64, out string token)
 	{
 		var store = new InAppStore();
-		string r = null, r64 = null, t = null;
-		store.OnItemPurchaseResponse += (id, a, b, c, result) => { r = a; r64 = b; t = c; };
+		string paidReceipt = null, paidReceiptBase64 = null, paidToken = null;
+		store.OnItemPurchaseResponse += (id, r, r64, t, result) => { paidReceipt = r; paidReceiptBase64 = r64; paidToken = t; };
 		store.Init();
 		store.RequestInappsInfo(new Dictionary<string, bool> { { productId, true } });
 		PlayerLoop.RunFrame(0.1f);
@@ -21,9 +21,9 @@ static class TestScene
 		} finally {
 			AndroidPurchaseBridge.AnswerPurchasesWith(AndroidPurchaseBridge.Answer.Declined);
 		}
-		receipt = r;
-		receiptBase64 = r64;
-		token = t;
+		receipt = paidReceipt;
+		receiptBase64 = paidReceiptBase64;
+		token = paidToken;
 		return store;
 	}
 }
