@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Loads a fighter's model. There is no art here: the model is a blank placeholder object named after the fighter.
+/// Loads a fighter's model, a blank object named after the fighter.
 /// </summary>
 public class CharacterLoader
 {

@@ -89,11 +89,11 @@ public class JourneyItem : MonoBehaviour
 
 	public void MoveTo(Transform to, Action callback, float duration = 1f)
 	{
-		Transform transform = to.Find("Camera");
+		Transform cameraTransform = to.Find("Camera");
 		Camera camera = null;
-		if (transform)
+		if (cameraTransform)
 		{
-			camera = transform.GetComponent<Camera>();
+			camera = cameraTransform.GetComponent<Camera>();
 		}
 		Transform cameraClone = to.Find("Camera(Clone)");
 		if (cameraClone)
@@ -107,10 +107,10 @@ public class JourneyItem : MonoBehaviour
 			{
 				cameraB = camera;
 			}
-			else if (transform)
+			else if (cameraTransform)
 			{
-				GameObject cameraObject = UnityEngine.Object.Instantiate(transform.gameObject);
-				cameraObject.name = transform.name;
+				GameObject cameraObject = UnityEngine.Object.Instantiate(cameraTransform.gameObject);
+				cameraObject.name = cameraTransform.name;
 				cameraB = cameraObject.GetComponent<Camera>();
 				cameraB.transform.parent = to;
 			}
@@ -132,9 +132,9 @@ public class JourneyItem : MonoBehaviour
 		{
 			Action action = delegate
 			{
-				if (transform)
+				if (cameraTransform)
 				{
-					transform.gameObject.SetActive(true);
+					cameraTransform.gameObject.SetActive(true);
 				}
 				CenterBasedBsedOnCamera(mtrans);
 				base.enabled = false;
